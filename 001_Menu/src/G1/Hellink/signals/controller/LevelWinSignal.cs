@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace G1.Hellink.signals.controller
+{
+    /// <summary>
+    /// Dispatched without arguments.
+    /// </summary>
+    public class LevelWinSignal : Signal
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using strange.extensions.signal.impl;
+
+namespace G1.Hellink.signals.mediation
+{
+    /// <summary>
+    /// Dispatched without arguments.
+    /// </summary>
+    public class LaunchIntroDialog : Signal
+    {
+
+    }
+}

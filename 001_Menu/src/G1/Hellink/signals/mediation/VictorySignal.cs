@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace G1.Hellink.signals.mediation
+{
+    /// <summary>
+    /// Dispatched without arguments.
+    /// </summary>
+    public class VictorySignal : Signal
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Menu.model;
+using UnityEngine;
+
+public class ReturnMenu : Singleton<MusicManager>
+{
+    [Inject]
+    public IMainModel model { get; set; }
+
+    private float TimeSincePressed;
+    /// <summary>
+    /// Protected so the class is not built with new. Components come from the scene or
+    /// AddComponent.
+    /// </summary>
+    protected ReturnMenu() { }
+
+    private void Update()
+    {
+
+    }
+}

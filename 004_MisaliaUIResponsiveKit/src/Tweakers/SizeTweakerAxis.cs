@@ -1,0 +1,11 @@
+namespace Misalia.UIResponsiveKit.Tweakers
+{
+    /// <summary>
+    /// Picks which size axis RatioToSizeTweaker drives.
+    /// </summary>
+    public enum SizeTweakerAxis
+    {
+        Horizontal,
+        Vertical
+    }
+}
