@@ -364,7 +364,7 @@ public class MusicManager : Singleton<MusicManager>
             // Setting null stops the running fade, so it cannot overwrite the volume set below.
             mc.FadeRoutine = null;
             Debug.Log("[Before] Music volume of channel " + i + " = " + mc.Source.volume);
-            mc.TargetVolume = MaxMusicVolume * MusicVolumeConfigMultiplier;
+            mc.TargetVolume = MaxMusicVolume * MusicVolumeConfigMultiplier * PauseMusicVolumeMultiplier;
             mc.Source.volume = mc.TargetVolume;
             Debug.Log("[After] Music volume of channel " + i + " = " + mc.Source.volume);
             ++i;

@@ -1,7 +1,7 @@
 using Menu.model;
 using UnityEngine;
 
-public class ReturnMenu : Singleton<MusicManager>
+public class ReturnMenu : Singleton<ReturnMenu>
 {
     [Inject]
     public IMainModel model { get; set; }

@@ -116,7 +116,7 @@ namespace Misalia.Xapi
             string uniName = default;
             // TryGet fills uniName only when the model holds an institution name, and that choice
             // selects the policy text.
-            if (PortalManager.Instance.Model.UniversityName.TryGet(ref uniName))
+            if (PortalManager.Instance.Model.UniversityName.TryGet(out uniName))
             {
                 var cons = EULAManager.GetConsorPolicy(uniName);
                 await Task.WhenAll(ok, cons);

@@ -51,12 +51,12 @@ namespace Menu.model
 			{
 				return Screen.currentResolution;
 			}
-			// Always switches to fullscreen and then persists the value. Screen.currentResolution
-			// may not reflect the change until a later frame.
+			// Always switches to fullscreen and then persists the chosen value, since
+			// Screen.currentResolution only reflects the change from a later frame.
 			set
 			{
 				Screen.SetResolution(value.width, value.height, true);
-				saveConfig();
+				saveConfig(value);
 			}
 		}
 
@@ -123,9 +123,9 @@ namespace Menu.model
 		/// Stores the resolution as "WIDTHxHEIGHT", for example "1280x720", which is the same
 		/// format the dropdown parses.
 		/// </summary>
-		private void saveConfig()
+		private void saveConfig(Resolution resolution)
 		{
-			Config.Resolution = Resolution.width.ToString() + "x" + Resolution.height.ToString();
+			Config.Resolution = resolution.width.ToString() + "x" + resolution.height.ToString();
 
 			Config.Save();
 			

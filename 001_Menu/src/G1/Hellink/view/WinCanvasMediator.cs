@@ -62,7 +62,7 @@ namespace G1.Hellink.view
         private void FadeOut()
         {
             // Music is muted before leaving the level so it does not carry on into the next scene.
-            Singleton<MusicManager>.Instance.Mute(mute: true, 1, 0f);
+            Singleton<MusicManager>.Instance.Mute(true, 1, 0f);
             EndG1();
         }
 

@@ -79,7 +79,7 @@ namespace G2.Hellink.view.mediators {
 
 		void FadeOut ()
 		{
-			Singleton<MusicManager>.Instance.Mute (true);
+			Singleton<MusicManager>.Instance.Mute (true, 1);
 			EndG2 ();
 		}
 

@@ -1,0 +1,9 @@
+namespace Menu.constant
+{
+	public enum TutorialScreenType
+	{
+		Null,
+		G1,
+		G2
+	}
+}

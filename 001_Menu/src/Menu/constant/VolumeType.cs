@@ -1,0 +1,8 @@
+namespace Menu.constant
+{
+	public enum VolumeType
+	{
+		SFX,
+		Music
+	}
+}
