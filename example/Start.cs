@@ -1,0 +1,95 @@
+using Menu;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandIn;
+
+namespace Example
+{
+	/// <summary>
+	/// The host's part: the game's scenes as the build lists them, each with the objects that its
+	/// code starts from (cameras, canvases, context views). Scenes 2 to 6 are the chapters'.
+	/// </summary>
+	public static class Start
+	{
+		public const float FrameTime = 1f / 60f;
+		public const int MenuSceneIndex = 7;
+
+		public static void RegisterScenes()
+		{
+			Engine.RegisterScene(0, "Logo_Misalia", () => CameraObject("LogoCamera").AddComponent<SplashScreen>());
+			Engine.RegisterScene(1, "Loader", Loader);
+			Engine.RegisterScene(2, "G0", G0Scene);
+			Engine.RegisterScene(3, "G1", G1Scene);
+			Engine.RegisterScene(4, "G2", G2Scene);
+			Engine.RegisterScene(5, "G1Tuto", G1TutoScene);
+			Engine.RegisterScene(6, "G2Tuto", G2TutoScene);
+			Engine.RegisterScene(MenuSceneIndex, "Menu", () => Child(CameraObject("MenuCamera"), "MenuContextView").AddComponent<MenuContextView>());
+		}
+
+		/// <summary>
+		/// A fresh world with the game's scenes, scene 0 loaded and its splash animation over.
+		/// </summary>
+		public static void Boot()
+		{
+			Engine.Reset();
+			RegisterScenes();
+			SceneManager.LoadSceneAsync(0, LoadSceneMode.Single);
+			SplashScreen splash = null;
+			for (int frame = 0; frame < 600 && splash == null; frame++)
+			{
+				Engine.Frame(FrameTime);
+				splash = Object.FindObjectOfType<SplashScreen>();
+			}
+			splash.AnimationDone();
+		}
+
+		private static void Loader()
+		{
+			GameObject canvas = Child(CameraObject("LoaderCamera"), "LoaderCanvas");
+			canvas.AddComponent<Canvas>();
+			Child(canvas, "Slider").AddComponent<Slider>();
+			canvas.AddComponent<PreloaderView>();
+		}
+
+		private static void G0Scene()
+		{
+			CameraObject("G0Camera");
+		}
+
+		private static void G1Scene()
+		{
+			CameraObject("G1Camera");
+		}
+
+		private static void G2Scene()
+		{
+			CameraObject("G2Camera");
+		}
+
+		private static void G1TutoScene()
+		{
+			CameraObject("G1TutoCamera");
+		}
+
+		private static void G2TutoScene()
+		{
+			CameraObject("G2TutoCamera");
+		}
+
+		public static GameObject CameraObject(string name)
+		{
+			GameObject camera = new GameObject(name);
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			return camera;
+		}
+
+		public static GameObject Child(GameObject parent, string name)
+		{
+			GameObject child = new GameObject(name);
+			child.transform.SetParent(parent.transform, false);
+			return child;
+		}
+	}
+}
