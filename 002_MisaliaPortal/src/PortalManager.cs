@@ -131,9 +131,7 @@ namespace Misalia.Portal
                     {
                         // Create a gameObject to attach the singleton.
                         var singletonObject = new GameObject(typeof(PortalManager).Name);
-                        // AddComponent can't create an abstract type, so this fallback needs a
-                        // concrete subclass already in the scene.
-                        _instance = (PortalManager)singletonObject.AddComponent(typeof(PortalManager));
+                        _instance = (PortalManager)singletonObject.AddComponent(typeof(PortalManager_NoLogin));
                         DontDestroyOnLoad(singletonObject);
                     }
                 }
