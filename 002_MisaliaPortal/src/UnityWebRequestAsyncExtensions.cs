@@ -41,8 +41,8 @@ namespace Misalia.Portal
         {
             float startRequestTime = Time.time;
             UnityWebRequest request = getRequest.Invoke();
-            // Each request may only lower the timeout it already has, never raise it.
-            request.timeout = Mathf.Min(request.timeout, timeout);
+            // Each request may only lower the timeout it already has (0 = none), never raise it.
+            request.timeout = request.timeout > 0 ? Mathf.Min(request.timeout, timeout) : timeout;
             bool success = await request.SendWebRequest().TryAwait();
             while (!success && --tries > 0)
             {
@@ -57,7 +57,7 @@ namespace Misalia.Portal
                 if (timeLeft <= 0)
                     break;
                 request = getRequest.Invoke();
-                request.timeout = Mathf.Min(request.timeout, timeLeft);
+                request.timeout = request.timeout > 0 ? Mathf.Min(request.timeout, timeLeft) : timeLeft;
                 success = await request.SendWebRequest().TryAwait();
             }
             if (!success)

@@ -152,7 +152,7 @@ namespace Misalia.SaveTools {
         /// Decrypts the byte data from a password if the hash matches.
         /// </summary>
         public static byte[] DecipherData(byte[] data, string password) {
-            return DecipherData(data, password, out _);
+            return DecipherData(data, password, out int decryptedByteCount).Take(decryptedByteCount).ToArray();
         }
 
         /// <summary>

@@ -1,15 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;
-using UI;
-using UI.Stars;
 using UnityEngine;
 using UnityEngine.UI;
 
 using System.Xml.Serialization;
 using Common.dialog.model.xml;
-using Common.hellInput;
-using Common.util;
 
 namespace Common.dialog.view
 {
@@ -43,7 +39,7 @@ namespace Common.dialog.view
 
         public void Execute()
         {
-            
+            StartCoroutine(InternalExecute());
         }
 
         private IEnumerator InternalExecute()
@@ -99,6 +95,7 @@ namespace Common.dialog.view
             DeactivateParents();
 
             _group.alpha = 1;
+            SendMessageUpwards("_updated", SendMessageOptions.DontRequireReceiver);
 
         }
 
