@@ -1,0 +1,56 @@
+// Stands in for Unity's Component, Behaviour and MonoBehaviour: the component model, enabled
+// state, coroutines and Invoke. Messages (Awake, Start, Update...) are found by name and called
+// by the frame loop in UnityStandIn.Engine. Not a renderer.
+using System;
+using System.Collections;
+using UnityStandIn;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject go;
+		internal bool awoken;
+		public GameObject gameObject => go;
+		public Transform transform => go?.transform;
+		public string tag { get => go.tag; set => go.tag = value; }
+		public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
+		public bool CompareTag(string t) => go.tag == t;
+		public Component GetComponent(Type type) => go.GetComponent(type);
+		public T GetComponent<T>() => go.GetComponent<T>();
+		public bool TryGetComponent<T>(out T c) => go.TryGetComponent(out c);
+		public T[] GetComponents<T>() => go.GetComponents<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+		public void SendMessage(string method) => Engine.SendToObject(go, method);
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledFlag = true;
+		internal bool onEnabled;   // OnEnable called and OnDisable not yet
+		internal bool started;
+		public bool enabled { get => enabledFlag; set => Engine.SetEnabled(this, value); }
+		public bool isActiveAndEnabled => onEnabled;
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public bool useGUILayout { get; set; } = true;
+		public static void print(object message) => Debug.Log(message);
+
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+		public Coroutine StartCoroutine(string methodName) =>
+			StartCoroutine((IEnumerator)Engine.FindMessage(GetType(), methodName)?.Invoke(this, null));
+		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
+		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
+		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
+
+		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
+		public void CancelInvoke() => Engine.CancelInvoke(this, null);
+		public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
+		public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
+	}
+}
