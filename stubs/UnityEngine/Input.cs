@@ -6,8 +6,8 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Space = 32, Escape = 27, O = 111, P = 112,
-		RightControl = 305, LeftControl = 306, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+		None = 0, Return = 13, Escape = 27, Space = 32, O = 111, P = 112, RightShift = 303, LeftShift = 304,
+		RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
 	}
 
 	public static class Input

@@ -121,6 +121,17 @@ namespace UnityEngine
 		}
 	}
 
+	[Flags]
+	public enum DrivenTransformProperties { None = 0, AnchorMinX = 2, AnchorMinY = 4, AnchorMaxX = 8, AnchorMaxY = 16, PivotX = 256, PivotY = 512,
+		AnchorMin = AnchorMinX | AnchorMinY, AnchorMax = AnchorMaxX | AnchorMaxY, Pivot = PivotX | PivotY }
+
+	/// <summary>Marks rect properties as driven by a component; in Unity this only locks them in the editor.</summary>
+	public struct DrivenRectTransformTracker
+	{
+		public void Add(Object driver, RectTransform rectTransform, DrivenTransformProperties drivenProperties) { }
+		public void Clear() { }
+	}
+
 	public static class RectTransformUtility
 	{
 		/// <summary>

@@ -43,6 +43,19 @@ namespace UnityEngine
 	}
 
 	[Serializable]
+	public struct Vector2Int : IEquatable<Vector2Int>
+	{
+		public int x, y;
+		public Vector2Int(int x, int y) { this.x = x; this.y = y; }
+		public static bool operator ==(Vector2Int a, Vector2Int b) => a.x == b.x && a.y == b.y;
+		public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);
+		public bool Equals(Vector2Int o) => this == o;
+		public override bool Equals(object o) => o is Vector2Int v && this == v;
+		public override int GetHashCode() => x ^ (y << 2);
+		public override string ToString() => $"({x}, {y})";
+	}
+
+	[Serializable]
 	public struct Vector3 : IEquatable<Vector3>
 	{
 		public float x, y, z;

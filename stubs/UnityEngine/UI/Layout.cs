@@ -39,13 +39,45 @@ namespace UnityEngine.UI
 
 	public abstract class LayoutGroup : UIBehaviour
 	{
-		public TextAnchor childAlignment { get; set; }
+		[SerializeField] TextAnchor m_ChildAlignment;
+		public TextAnchor childAlignment { get => m_ChildAlignment; set => m_ChildAlignment = value; }
 	}
 
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
-		public float spacing { get; set; }
+		[SerializeField] float m_Spacing;
+		[SerializeField] bool m_ChildForceExpandWidth = true, m_ChildForceExpandHeight = true;
+		public float spacing { get => m_Spacing; set => m_Spacing = value; }
+		public bool childForceExpandWidth { get => m_ChildForceExpandWidth; set => m_ChildForceExpandWidth = value; }
+		public bool childForceExpandHeight { get => m_ChildForceExpandHeight; set => m_ChildForceExpandHeight = value; }
 	}
 
-	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+	/// <summary>
+	/// Lays its active children out in a row, left to right, before the canvas is drawn (after
+	/// LateUpdate): each keeps its own size; the row is placed by childAlignment and spacing.
+	/// </summary>
+	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
+	{
+		protected override void OnEnable() => Canvas.willRenderCanvases += Layout;
+		protected override void OnDisable() => Canvas.willRenderCanvases -= Layout;
+		void Layout()
+		{
+			if (this == null) { Canvas.willRenderCanvases -= Layout; return; }
+			var r = ((RectTransform)transform).rect;
+			var kids = new System.Collections.Generic.List<RectTransform>();
+			foreach (Transform t in transform) if (t.gameObject.activeSelf && t is RectTransform rt) kids.Add(rt);
+			float total = spacing * Math.Max(0, kids.Count - 1);
+			foreach (var k in kids) total += k.rect.width;
+			int a = (int)childAlignment;
+			float col = a % 3 / 2f, row = a / 3 / 2f;
+			float x = r.xMin + (r.width - total) * col;
+			foreach (var k in kids)
+			{
+				var s = k.rect.size;
+				float y = r.yMin + (r.height - s.y) * (1 - row);
+				k.localPosition = new Vector3(x + s.x * k.pivot.x, y + s.y * k.pivot.y, k.localPosition.z);
+				x += s.x + spacing;
+			}
+		}
+	}
 }
