@@ -99,7 +99,8 @@ namespace TMPro
 		{
 			var list = new List<TMP_Text>(dirty);
 			dirty.Clear();
-			foreach (var t in list) if (t != null && t.isActiveAndEnabled) t.ForceMeshUpdate();
+			foreach (var t in list)
+				if (t != null && t.isActiveAndEnabled) UnityStandIn.Engine.Guard(t.ForceMeshUpdate);
 				else if (t != null) dirty.Add(t);
 		}
 
@@ -173,7 +174,7 @@ namespace TMPro
 		readonly List<Action<A>> actions = new List<Action<A>>();
 		public void Add(Action<A> a) { if (!actions.Contains(a)) actions.Add(a); }
 		public void Remove(Action<A> a) => actions.Remove(a);
-		public void Call(A a) { foreach (var x in actions.ToArray()) UnityStandIn.Engine.Guard(() => x(a)); }
+		public void Call(A a) { foreach (var x in actions.ToArray()) x(a); }
 	}
 
 	public static class TMPro_EventManager

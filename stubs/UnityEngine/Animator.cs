@@ -10,8 +10,6 @@ namespace UnityEngine
 	{
 		internal string state;
 		public float normalizedTime { get; internal set; }
-		public float length => 1f;
-		public bool IsName(string name) => state == name;
 	}
 
 	public sealed class Animator : Behaviour
@@ -36,7 +34,6 @@ namespace UnityEngine
 			triggers.Remove(name);
 			Record("ResetTrigger:" + name);
 		}
-		public bool IsTriggerSet(string name) => triggers.Contains(name);
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => current;
 
 		void Record(string request) => Recorded.Animations.Add(new Recorded.Animation { Animator = this, Request = request, Time = Time.time });

@@ -82,17 +82,14 @@ namespace UnityEngine
 		public static void Log(object message) => Write(message, LogType.Log);
 		public static void LogWarning(object message) => Write(message, LogType.Warning);
 		public static void LogError(object message) => Write(message, LogType.Error);
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogWarning(object message, Object context) => LogWarning(message);
-		public static void LogError(object message, Object context) => LogError(message);
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
 		public static void LogException(Exception e) => Write(e.GetType().FullName + ": " + e.Message, LogType.Exception, e.StackTrace ?? "");
 		static readonly object gate = new object();
 		static void Write(object message, LogType type, string stack = "")
 		{
 			var text = message?.ToString() ?? "Null";
-			lock (gate) (type == LogType.Log ? Console.Out : Console.Error).WriteLine(type == LogType.Log ? text : $"{type}: {text}");
+			lock (gate)
+				if (type == LogType.Log) Console.Out.WriteLine(text);
+				else Console.Error.WriteLine(stack == "" ? $"{type}: {text}" : $"{type}: {text}\n{stack}");
 			Application.RaiseLog(text, stack, type);
 		}
 	}
@@ -103,8 +100,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		/// <summary>Unscaled time summed from the frames' delta times (not the wall clock).</summary>
-		public static float realtimeSinceStartup => unscaledTime;
 		public static float timeSinceLevelLoad => time - Engine.levelLoadTime;
 		public static int frameCount { get; private set; }
 		public static float timeScale { get; set; } = 1;

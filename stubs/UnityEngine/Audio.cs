@@ -10,10 +10,8 @@ namespace UnityEngine
 		float startedAt = float.NaN;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
-		public float pitch { get; set; } = 1;
 		public bool mute { get; set; }
 		public bool loop { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying => !float.IsNaN(startedAt) && clip != null && (loop || Time.time - startedAt < clip.length);
 
 		public void Play()

@@ -9,10 +9,8 @@ namespace UnityEngine
 	{
 		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5;
-		public Color backgroundColor { get; set; }
 		public int pixelWidth => Screen.width;
 		public int pixelHeight => Screen.height;
-		public float aspect => (float)Screen.width / Screen.height;
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
 		public static Camera main =>
@@ -24,12 +22,6 @@ namespace UnityEngine
 			float unit = 2 * orthographicSize / pixelHeight;
 			var local = new Vector3((p.x - pixelWidth / 2f) * unit, (p.y - pixelHeight / 2f) * unit, p.z);
 			return transform.position + transform.rotation * local;
-		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			float unit = 2 * orthographicSize / pixelHeight;
-			var local = Quaternion.Inverse(transform.rotation) * (w - transform.position);
-			return new Vector3(local.x / unit + pixelWidth / 2f, local.y / unit + pixelHeight / 2f, local.z);
 		}
 	}
 

@@ -12,9 +12,7 @@ namespace UnityEngine
 	{
 		float factor = 1;
 		public RenderMode renderMode { get; set; }
-		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
-		public bool overrideSorting { get; set; }
 		Canvas Parent
 		{
 			get
@@ -39,7 +37,10 @@ namespace UnityEngine
 
 		/// <summary>Raised each frame after LateUpdate, before the canvases would be drawn.</summary>
 		public static event Action willRenderCanvases;
-		internal static void SendWillRenderCanvases() => willRenderCanvases?.Invoke();
+		internal static void SendWillRenderCanvases()
+		{
+			foreach (Action a in willRenderCanvases?.GetInvocationList() ?? new Delegate[0]) UnityStandIn.Engine.Guard(a);
+		}
 	}
 
 	public sealed class CanvasGroup : Behaviour
@@ -52,10 +53,7 @@ namespace UnityEngine
 
 	public sealed class CanvasRenderer : Component
 	{
-		float alphaValue = 1;
 		public Mesh mesh { get; private set; }
 		public void SetMesh(Mesh m) => mesh = m;
-		public void SetAlpha(float alpha) => alphaValue = alpha;
-		public float GetAlpha() => alphaValue;
 	}
 }

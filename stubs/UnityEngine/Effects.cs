@@ -15,17 +15,10 @@ namespace UnityEngine
 
 	public sealed class LineRenderer : Component
 	{
-		Vector3[] points = new Vector3[0];
 		public bool enabled { get; set; } = true;
-		public float startWidth { get; set; } = 1;
-		public float endWidth { get; set; } = 1;
 		public Material material { get; set; }
 		public Color startColor { get; set; } = Color.white;
 		public Color endColor { get; set; } = Color.white;
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public int positionCount { get => points.Length; set => System.Array.Resize(ref points, value); }
-		public void SetPosition(int index, Vector3 position) => points[index] = position;
-		public Vector3 GetPosition(int index) => points[index];
-		public void SetPositions(Vector3[] positions) { positionCount = positions.Length; positions.CopyTo(points, 0); }
 	}
 }

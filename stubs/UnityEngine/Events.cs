@@ -1,5 +1,5 @@
 // Stands in for Unity's UnityEvent and UnityEvent<T>: runtime listeners only (the stand-in has
-// no inspector-wired persistent listeners). A listener's exception is logged and the others run.
+// no inspector-wired persistent listeners). As in Unity, a listener's exception goes to the caller.
 using System;
 using System.Collections.Generic;
 
@@ -20,7 +20,7 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) => calls.Add(call);
 		public void RemoveListener(UnityAction call) => calls.Remove(call);
-		public void Invoke() { foreach (var c in calls.ToArray()) UnityStandIn.Engine.Guard(() => c()); }
+		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 		internal override void Clear() => calls.Clear();
 	}
 
@@ -30,7 +30,7 @@ namespace UnityEngine.Events
 		readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) => calls.Add(call);
 		public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-		public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) UnityStandIn.Engine.Guard(() => c(arg0)); }
+		public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
 		internal override void Clear() => calls.Clear();
 	}
 }

@@ -8,15 +8,12 @@ using UnityStandIn;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
 	public class Object
 	{
 		static int nextId;
 		int id;
 		internal bool destroyed;
 		string objName = "";
-		public HideFlags hideFlags { get; set; }
 
 		public virtual string name { get => objName; set => objName = value ?? ""; }
 		public int GetInstanceID() => id != 0 ? id : id = ++nextId;
@@ -31,7 +28,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => Alive(o);
 
 		public static void Destroy(Object obj, float t = 0) { if (Alive(obj)) Engine.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (Alive(obj)) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) => Engine.KeepOnLoad(target);
 
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, false, null);

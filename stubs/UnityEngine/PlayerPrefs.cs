@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) => S.floats.TryGetValue(key, out var v) ? v : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
 		public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
-		public static void DeleteKey(string key) => Remove(key);
 		public static void Save()
 		{
 			if (store != null) File.WriteAllText(FilePath, JsonConvert.SerializeObject(store));

@@ -10,9 +10,6 @@ namespace UnityEngine
 {
 	public sealed class RectTransform : Transform
 	{
-		public enum Axis { Horizontal, Vertical }
-		public enum Edge { Left, Right, Top, Bottom }
-
 		Vector2 min = new Vector2(0.5f, 0.5f), max = new Vector2(0.5f, 0.5f), piv = new Vector2(0.5f, 0.5f);
 		Vector2 anchored, size = new Vector2(100, 100);
 		internal Vector2 lastSize = new Vector2(100, 100);   // the size last reported
@@ -29,7 +26,7 @@ namespace UnityEngine
 		Rect ParentRect => parentT is RectTransform p ? p.rect : new Rect();
 		Vector2 AnchorRef
 		{
-			get { var p = ParentRect; return p.min + Vector2.Scale(p.size, min + Vector2.Scale(max - min, piv)); }
+			get { var p = ParentRect; return p.position + Vector2.Scale(p.size, min + Vector2.Scale(max - min, piv)); }
 		}
 		void Changed() => Engine.CheckRects(this);
 
@@ -60,18 +57,13 @@ namespace UnityEngine
 			get
 			{
 				var s = Driven(out var screen, out _) ? screen : Vector2.Scale(ParentRect.size, max - min) + size;
-				return new Rect(-Vector2.Scale(piv, s), s);
+				return new Rect(Vector2.Scale(piv, s) * -1, s);
 			}
 		}
 		public Vector2 anchorMin { get => min; set { min = value; Changed(); } }
 		public Vector2 anchorMax { get => max; set { max = value; Changed(); } }
 		public Vector2 pivot { get => piv; set => piv = value; }
 		public Vector2 anchoredPosition { get => anchored; set => anchored = value; }
-		public Vector3 anchoredPosition3D
-		{
-			get => new Vector3(anchored.x, anchored.y, localPos.z);
-			set { anchored = value; localPos.z = value.z; }
-		}
 		public Vector2 sizeDelta { get => size; set { size = value; Changed(); } }
 		public Vector2 offsetMin
 		{
@@ -93,15 +85,7 @@ namespace UnityEngine
 				Changed();
 			}
 		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float s)
-		{
-			int i = (int)axis;
-			var d = size;
-			d[i] = s - ParentRect.size[i] * (max[i] - min[i]);
-			sizeDelta = d;
-		}
-
-		public void GetLocalCorners(Vector3[] corners)
+		void GetLocalCorners(Vector3[] corners)
 		{
 			var r = rect;
 			corners[0] = new Vector3(r.xMin, r.yMin); corners[1] = new Vector3(r.xMin, r.yMax);

@@ -1,4 +1,4 @@
-// Stands in for Unity's Screen and Resolution. The monitor is 1920x1080 at 60 Hz; the window
+// Stands in for Unity's Screen and Resolution. The monitor is 1920x1080; the window
 // starts full screen at that size. SetResolution and fullScreen take effect at the next frame,
 // as in Unity. The safe area is the whole screen unless the host sets one (Engine.SetSafeArea).
 namespace UnityEngine
@@ -7,8 +7,7 @@ namespace UnityEngine
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
-		public override string ToString() => $"{width} x {height} @ {refreshRate}Hz";
+		public override string ToString() => $"{width} x {height}";
 	}
 
 	public static class Screen
@@ -23,8 +22,8 @@ namespace UnityEngine
 		public static bool fullScreen { get => full; set => pendingFull = value; }
 		/// <summary>Full screen: the screen's mode (the size set); windowed: the monitor's.</summary>
 		public static Resolution currentResolution => full
-			? new Resolution { width = w, height = h, refreshRate = 60 }
-			: new Resolution { width = MonitorWidth, height = MonitorHeight, refreshRate = 60 };
+			? new Resolution { width = w, height = h }
+			: new Resolution { width = MonitorWidth, height = MonitorHeight };
 		public static Rect safeArea => safe ?? new Rect(0, 0, w, h);
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{

@@ -6,8 +6,6 @@ using UnityStandIn;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform parentT;
@@ -24,7 +22,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => LocalPos; set => LocalPos = value; }
 		public Quaternion localRotation { get => localRot; set => localRot = value; }
 		public Vector3 localScale { get => LocalScale; set => LocalScale = value; }
-		public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 		public Vector3 position
 		{
 			get => parentT == null ? LocalPos : parentT.TransformPoint(LocalPos);
@@ -35,11 +32,7 @@ namespace UnityEngine
 			get => parentT == null ? localRot : parentT.rotation * localRot;
 			set => localRot = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentT == null ? LocalScale : Vector3.Scale(parentT.lossyScale, LocalScale);
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -53,19 +46,15 @@ namespace UnityEngine
 			var q = Quaternion.Inverse(localRot) * (p - LocalPos);
 			return new Vector3(s.x != 0 ? q.x / s.x : 0, s.y != 0 ? q.y / s.y : 0, s.z != 0 ? q.z / s.z : 0);
 		}
-		public void Translate(Vector3 t, Space space = Space.Self) => position += space == Space.Self ? rotation * t : t;
-		public void Rotate(Vector3 euler) => localRot = localRot * Quaternion.Euler(euler);
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
 		public Transform root => parentT == null ? this : parentT.root;
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays) => Engine.SetParent(this, p, worldPositionStays);
 		public bool IsChildOf(Transform p) => this == p || (parentT != null && parentT.IsChildOf(p));
 
 		List<Transform> Siblings => parentT != null ? parentT.children : null;
-		public int GetSiblingIndex() => Siblings?.IndexOf(this) ?? Engine.RootIndex(this);
 		public void SetSiblingIndex(int index)
 		{
 			var s = Siblings;
@@ -74,7 +63,6 @@ namespace UnityEngine
 			s.Insert(Mathf.Clamp(index, 0, s.Count), this);
 		}
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
 
 		/// <summary>Finds a child by name or "a/b" path (inactive children included).</summary>
 		public Transform Find(string path)

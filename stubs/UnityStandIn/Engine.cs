@@ -39,8 +39,6 @@ namespace UnityStandIn
 			for (int i = 0; i < list.Count; i++) list.AddRange(list[i].transform.children.Select(t => t.gameObject));
 			return list;
 		}
-		internal static int RootIndex(Transform t) =>
-			objects.Where(g => g.transform.parentT == null && g.sceneHandle == t.gameObject.sceneHandle).ToList().IndexOf(t.gameObject);
 
 		internal static void Register(GameObject g)
 		{
@@ -220,7 +218,7 @@ namespace UnityStandIn
 		}
 		static void Forget(Component c)
 		{
-			if (c is MonoBehaviour m) { StopCoroutines(m, co => true); CancelInvoke(m, null); }
+			if (c is MonoBehaviour m) { StopCoroutines(m, co => true); CancelInvoke(m); }
 		}
 
 		internal static void KeepOnLoad(Object target)
@@ -229,12 +227,6 @@ namespace UnityStandIn
 			if (g == null) return;
 			if (g.transform.parentT != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
 			g.sceneHandle = DontDestroyScene;
-		}
-
-		/// <summary>Sends a message to every component of an object that has it.</summary>
-		internal static void SendToObject(GameObject g, string method)
-		{
-			foreach (var c in g.components.ToArray()) Send(c, method);
 		}
 
 		/// <summary>Sends OnRectTransformDimensionsChange where a rect's size differs from the last one seen.</summary>

@@ -16,8 +16,7 @@ namespace UnityStandIn
 	{
 		enum Phase { Fixed, Update, EndOfFrame }
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour target, string method, float at, float repeat)> invokes =
-			new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour target, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly FrameContext context = new FrameContext();
 
 		public static bool QuitRequested { get; private set; }
@@ -59,7 +58,7 @@ namespace UnityStandIn
 			context.Run();
 			AdvanceSceneLoads();
 			foreach (var b in Behaviours()) if (b.onEnabled && b.started) Send(b, "LateUpdate");
-			Guard(Canvas.SendWillRenderCanvases);
+			Canvas.SendWillRenderCanvases();
 			foreach (var g in objects.ToArray()) if (g.transform.parentT == null) CheckRects(g.transform);
 			foreach (var b in Behaviours()) if (b.onEnabled && b.started) Send(b, "OnGUI");
 			ResumeCoroutines(Phase.EndOfFrame);
@@ -158,19 +157,13 @@ namespace UnityStandIn
 		#endregion
 
 		#region invoke
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat) =>
-			invokes.Add((target, method, Time.time + time, repeat));
-		internal static void CancelInvoke(MonoBehaviour target, string method) =>
-			invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-		internal static bool IsInvoking(MonoBehaviour target, string method) =>
-			invokes.Any(i => i.target == (object)target && i.method == method);
+		internal static void AddInvoke(MonoBehaviour target, string method, float time) => invokes.Add((target, method, Time.time + time));
+		internal static void CancelInvoke(MonoBehaviour target) => invokes.RemoveAll(i => i.target == (object)target);
 		static void RunInvokes()
 		{
 			foreach (var i in invokes.Where(i => i.at <= Time.time).ToArray())
 			{
-				if (!invokes.Remove(i)) continue;
-				if (i.target.destroyed) continue;
-				if (i.repeat > 0) invokes.Add((i.target, i.method, i.at + i.repeat, i.repeat));
+				if (!invokes.Remove(i) || i.target.destroyed) continue;
 				if (!Send(i.target, i.method)) Debug.LogError($"Trying to Invoke method: {i.target.GetType().Name}.{i.method} couldn't be called.");
 			}
 		}

@@ -29,8 +29,6 @@ namespace UnityEngine.EventSystems
 	public class BaseEventData
 	{
 		public BaseEventData(EventSystem eventSystem) { }
-		public bool used { get; private set; }
-		public void Use() => used = true;
 	}
 
 	public class PointerEventData : BaseEventData
@@ -39,8 +37,6 @@ namespace UnityEngine.EventSystems
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { position = Input.mousePosition; }
 		public InputButton button { get; set; }
 		public Vector2 position { get; set; }
-		public int clickCount { get; set; } = 1;
-		public GameObject pointerEnter { get; set; }
 	}
 
 	public struct RaycastResult
@@ -50,7 +46,6 @@ namespace UnityEngine.EventSystems
 		public int index;
 		public int depth;
 		public Vector2 screenPosition;
-		public bool isValid => gameObject != null;
 	}
 
 	public class EventSystem : UIBehaviour
@@ -71,8 +66,6 @@ namespace UnityEngine.EventSystems
 			}
 			set => currentSystem = value;
 		}
-		public GameObject currentSelectedGameObject { get; private set; }
-		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 
 		protected override void OnEnable() => currentSystem = this;
 

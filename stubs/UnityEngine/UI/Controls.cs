@@ -12,9 +12,7 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		[SerializeField] bool m_Interactable = true;
-		[SerializeField] Graphic m_TargetGraphic;
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
-		public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
 		/// <summary>Interactable itself and not under a CanvasGroup that forbids interaction.</summary>
 		public virtual bool IsInteractable()
 		{
@@ -51,7 +49,6 @@ namespace UnityEngine.UI
 			get => m_IsOn;
 			set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
 		}
-		public void SetIsOnWithoutNotify(bool value) => m_IsOn = value;
 		public virtual void OnPointerClick(PointerEventData eventData) { if (Clickable(eventData)) isOn = !isOn; }
 	}
 
@@ -59,24 +56,15 @@ namespace UnityEngine.UI
 	{
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
 		[SerializeField] float m_MinValue, m_MaxValue = 1, m_Value;
-		[SerializeField] bool m_WholeNumbers;
 		[SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 		public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 		public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, false); } }
 		public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, false); } }
-		public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, false); } }
 		/// <summary>Clamped to [minValue, maxValue]; onValueChanged fires only when it changes.</summary>
 		public virtual float value { get => m_Value; set => Set(value, true); }
-		public float normalizedValue
-		{
-			get => Mathf.Approximately(m_MinValue, m_MaxValue) ? 0 : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value);
-			set => this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value);
-		}
-		public void SetValueWithoutNotify(float input) => Set(input, false);
 		void Set(float input, bool notify)
 		{
 			var v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-			if (m_WholeNumbers) v = Mathf.Round(v);
 			if (m_Value == v) return;
 			m_Value = v;
 			if (notify) m_OnValueChanged.Invoke(v);
@@ -100,27 +88,19 @@ namespace UnityEngine.UI
 		[SerializeField] List<OptionData> m_Options = new List<OptionData>();
 		[SerializeField] int m_Value;
 		[SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
-		[SerializeField] Text m_CaptionText;
-		public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
+		public List<OptionData> options { get => m_Options; set => m_Options = value; }
 		public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-		public Text captionText { get => m_CaptionText; set { m_CaptionText = value; RefreshShownValue(); } }
 		/// <summary>Clamped to the options; onValueChanged fires only when it changes.</summary>
 		public int value { get => m_Value; set => Set(value, true); }
-		public void SetValueWithoutNotify(int input) => Set(input, false);
 		void Set(int input, bool notify)
 		{
 			var v = Mathf.Clamp(input, 0, Math.Max(0, m_Options.Count - 1));
 			if (v == m_Value) return;
 			m_Value = v;
-			RefreshShownValue();
 			if (notify) m_OnValueChanged.Invoke(v);
 		}
-		public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
-		public void AddOptions(List<string> texts) { m_Options.AddRange(texts.Select(t => new OptionData(t))); RefreshShownValue(); }
-		public void AddOptions(List<OptionData> data) { m_Options.AddRange(data); RefreshShownValue(); }
-		public void RefreshShownValue()
-		{
-			if (m_CaptionText != null) m_CaptionText.text = m_Value < m_Options.Count ? m_Options[m_Value].text ?? "" : "";
-		}
+		public void ClearOptions() { m_Options.Clear(); m_Value = 0; }
+		public void AddOptions(List<string> texts) => m_Options.AddRange(texts.Select(t => new OptionData(t)));
+		public void AddOptions(List<OptionData> data) => m_Options.AddRange(data);
 	}
 }

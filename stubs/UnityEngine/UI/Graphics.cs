@@ -25,34 +25,25 @@ namespace UnityEngine.UI
 				return null;
 			}
 		}
-		public virtual void SetAllDirty() { }
 	}
 
-	public abstract class MaskableGraphic : Graphic
-	{
-		public bool maskable { get; set; } = true;
-	}
+	public abstract class MaskableGraphic : Graphic { }
 
 	public class Image : MaskableGraphic
 	{
 		public enum Type { Simple, Sliced, Tiled, Filled }
 		[SerializeField] Sprite m_Sprite;
 		[SerializeField] Type m_Type;
-		[SerializeField] float m_FillAmount = 1;
 		public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
 		public Type type { get => m_Type; set => m_Type = value; }
-		public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
-		public bool preserveAspect { get; set; }
 	}
 
 	public class Text : MaskableGraphic
 	{
 		[SerializeField] string m_Text = "";
 		[SerializeField] int m_FontSize = 14;
-		[SerializeField] TextAnchor m_Alignment;
 		public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
 		public int fontSize { get => m_FontSize; set => m_FontSize = value; }
-		public TextAnchor alignment { get => m_Alignment; set => m_Alignment = value; }
 	}
 }
 
