@@ -33,14 +33,12 @@ namespace TMPro
 	public struct TMP_MeshInfo
 	{
 		public Mesh mesh;
-		public int vertexCount;
 		public Color32[] colors32;
 	}
 
 	public struct TMP_LinkInfo : IEquatable<TMP_LinkInfo>
 	{
 		public TMP_Text textComponent;
-		public int hashCode;
 		public int linkIdFirstCharacterIndex;     // in the source text
 		public int linkIdLength;
 		public int linkTextfirstCharacterIndex;   // in textInfo.characterInfo
@@ -53,18 +51,17 @@ namespace TMPro
 			for (int i = 0; i < linkTextLength; i++) sb.Append(textComponent.textInfo.characterInfo[linkTextfirstCharacterIndex + i].character);
 			return sb.ToString();
 		}
-		public bool Equals(TMP_LinkInfo o) => textComponent == o.textComponent && id == o.id && hashCode == o.hashCode
+		public bool Equals(TMP_LinkInfo o) => textComponent == o.textComponent && id == o.id
 			&& linkIdFirstCharacterIndex == o.linkIdFirstCharacterIndex && linkIdLength == o.linkIdLength
 			&& linkTextfirstCharacterIndex == o.linkTextfirstCharacterIndex && linkTextLength == o.linkTextLength;
 		public override bool Equals(object o) => o is TMP_LinkInfo l && Equals(l);
-		public override int GetHashCode() => hashCode ^ linkTextfirstCharacterIndex << 8 ^ linkTextLength;
+		public override int GetHashCode() => (id ?? "").GetHashCode() ^ linkTextfirstCharacterIndex << 8 ^ linkTextLength;
 	}
 
 	public class TMP_TextInfo
 	{
 		public TMP_Text textComponent;
 		public int characterCount;
-		public int linkCount;
 		public TMP_CharacterInfo[] characterInfo = new TMP_CharacterInfo[0];
 		public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
 		public TMP_MeshInfo[] meshInfo = { new TMP_MeshInfo { mesh = new Mesh(), colors32 = new Color32[0] } };
@@ -76,7 +73,7 @@ namespace TMPro
 		static readonly HashSet<TMP_Text> dirty = new HashSet<TMP_Text>();
 		static readonly Regex Tag = new Regex(@"<(/?)([a-zA-Z#][^<>]*)>");
 		[SerializeField] string m_text = "";
-		[SerializeField] float m_fontSize = 36, m_fontSizeMin = 18, m_fontSizeMax = 72;
+		[SerializeField] float m_fontSize = 36, m_fontSizeMax = 72;
 		[SerializeField] bool m_enableAutoSizing;
 		[NonSerialized] TMP_TextInfo info;
 
@@ -89,7 +86,6 @@ namespace TMPro
 		}
 		public override Color color { get => base.color; set { base.color = value; SetDirty(); } }
 		public float fontSize { get => m_fontSize; set => m_fontSize = value; }
-		public float fontSizeMin { get => m_fontSizeMin; set => m_fontSizeMin = value; }
 		public float fontSizeMax { get => m_fontSizeMax; set => m_fontSizeMax = value; }
 		public bool enableAutoSizing { get => m_enableAutoSizing; set => m_enableAutoSizing = value; }
 		public TMP_TextInfo textInfo => info ?? (info = new TMP_TextInfo(this));
@@ -130,7 +126,7 @@ namespace TMPro
 					var id = m_text.Substring(idStart, idLength);
 					links.Add(new TMP_LinkInfo
 					{
-						textComponent = this, id = id, hashCode = id.GetHashCode(), linkIdFirstCharacterIndex = idStart,
+						textComponent = this, id = id, linkIdFirstCharacterIndex = idStart,
 						linkIdLength = idLength, linkTextfirstCharacterIndex = chars.Count
 					});
 					openLink = links.Count - 1;
@@ -146,12 +142,10 @@ namespace TMPro
 			if (openLink >= 0) { var l = links[openLink]; l.linkTextLength = chars.Count - l.linkTextfirstCharacterIndex; links[openLink] = l; }
 			ti.characterCount = chars.Count;
 			ti.characterInfo = chars.ToArray();
-			ti.linkCount = links.Count;
 			ti.linkInfo = links.ToArray();
 			var colors = new Color32[vertices];
 			for (int i = 0; i < colors.Length; i++) colors[i] = c;
 			ti.meshInfo[0].colors32 = colors;
-			ti.meshInfo[0].vertexCount = vertices;
 			UpdateVertexData(TMP_VertexDataUpdateFlags.All);
 			TMPro_EventManager.TEXT_CHANGED_EVENT.Call(this);
 		}

@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal bool isAsset;       // a loaded prefab: outside the world, gets no messages
 		internal int sceneHandle;    // meaningful on roots; children follow their root
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, false, components) { }
@@ -41,7 +40,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-		public bool TryGetComponent<T>(out T c) => (c = GetComponent<T>()) != null;
 		public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>

@@ -16,13 +16,6 @@ namespace UnityEngine.SceneManagement
 		public int handle => id;
 		public string name => Data?.name;
 		public int buildIndex => Data?.buildIndex ?? -1;
-		public bool isLoaded => Data?.loaded ?? false;
-		public bool IsValid() => Data != null;
-		public GameObject[] GetRootGameObjects()
-		{
-			var h = id;
-			return Engine.objects.Where(g => g.transform.parent == null && g.sceneHandle == h).ToArray();
-		}
 		public static bool operator ==(Scene a, Scene b) => a.id == b.id;
 		public static bool operator !=(Scene a, Scene b) => a.id != b.id;
 		public bool Equals(Scene o) => id == o.id;
@@ -32,16 +25,7 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-		public static event Action<Scene> sceneUnloaded;
-		internal static void RaiseLoaded(Scene s, LoadSceneMode m) => sceneLoaded?.Invoke(s, m);
-		internal static void RaiseUnloaded(Scene s) => sceneUnloaded?.Invoke(s);
-
-		public static int sceneCount => Engine.LoadedScenes().Count();
 		public static Scene GetActiveScene() => new Scene(Engine.activeScene);
-		public static bool SetActiveScene(Scene scene) => Engine.SetActiveScene(scene.handle);
-		public static Scene GetSceneAt(int index) => new Scene(Engine.LoadedScenes().ElementAt(index).handle);
-		public static Scene GetSceneByName(string name) => new Scene(Engine.LoadedScenes().FirstOrDefault(s => s.name == name)?.handle ?? 0);
 
 		/// <summary>As in Unity, the load completes at the start of the next frame.</summary>
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadScene(Engine.IndexOf(sceneName), mode, false);
@@ -52,6 +36,5 @@ namespace UnityEngine.SceneManagement
 		/// <summary>Unloads at once: the scene's objects get OnDisable/OnDestroy. False when not loaded.</summary>
 		public static bool UnloadScene(string sceneName) => Engine.UnloadScene(Engine.LoadedScenes().FirstOrDefault(s => s.name == sceneName));
 		public static bool UnloadScene(int sceneBuildIndex) => Engine.UnloadScene(Engine.LoadedScenes().FirstOrDefault(s => s.buildIndex == sceneBuildIndex));
-		public static bool UnloadScene(Scene scene) => Engine.UnloadScene(Engine.FindScene(scene.handle));
 	}
 }

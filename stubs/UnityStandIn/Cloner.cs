@@ -47,7 +47,7 @@ namespace UnityStandIn
 
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var g = new GameObject(src.name, src.transform is RectTransform) { tag = src.tag, layer = src.layer };
+			var g = new GameObject(src.name, src.transform is RectTransform) { tag = src.tag };
 			g.active = src.active;
 			map[src] = g;
 			map[src.transform] = g.transform;

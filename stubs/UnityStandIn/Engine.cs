@@ -81,8 +81,7 @@ namespace UnityStandIn
 			if (g.components.Count > 0 && typeof(Transform).IsAssignableFrom(type)) return g.transform;
 			if (requirements)
 				foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-					foreach (var t in new[] { r.m_Type0, r.m_Type1 })
-						if (t != null && g.GetComponent(t) == null) AddComponent(g, t);
+					if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(g, c);
 			if (!g.isAsset && g.activeInHierarchy) Activate(c);

@@ -57,13 +57,6 @@ namespace UnityStandIn
 			foreach (var r in registered) if (r.Value.name == name) return r.Key;
 			return -1;
 		}
-		internal static bool SetActiveScene(int handle)
-		{
-			var s = FindScene(handle);
-			if (s == null || !s.loaded || handle == DontDestroyScene) return false;
-			activeScene = handle;
-			return true;
-		}
 
 		internal static AsyncOperation LoadScene(int index, LoadSceneMode mode, bool async)
 		{
@@ -100,7 +93,6 @@ namespace UnityStandIn
 				try { Guard(build); }
 				finally { buildingScene = null; }
 			});
-			Guard(() => SceneManager.RaiseLoaded(new Scene(scene.handle), op.mode));
 			op.Finish();
 		}
 		internal static bool UnloadScene(SceneData s)
@@ -110,7 +102,6 @@ namespace UnityStandIn
 			s.loaded = false;
 			scenes.Remove(s);
 			if (activeScene == s.handle) activeScene = LoadedScenes().FirstOrDefault()?.handle ?? 0;
-			Guard(() => SceneManager.RaiseUnloaded(new Scene(s.handle)));
 			return true;
 		}
 	}
