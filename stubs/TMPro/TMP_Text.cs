@@ -1,9 +1,9 @@
 // Stands in for TextMesh Pro's text components (TMP_Text, TextMeshProUGUI) and their text info;
-// not a renderer. Setting text (or colour) marks the text dirty; it is parsed again at the end
-// of the frame (after LateUpdate) or at once by ForceMeshUpdate(), which then raises
-// TMPro_EventManager.TEXT_CHANGED_EVENT. Parsing keeps <link="id">text</link> (or <link=id>) as
-// link info and strips every other rich-text tag. Each visible (non-white-space) character gets
-// four vertices in meshInfo[0].colors32, starting at its vertexIndex.
+// not a renderer. Setting text (or colour) or enabling the component marks the text dirty; it
+// is parsed again at the end of the frame (after LateUpdate) or at once by ForceMeshUpdate(),
+// which raises TMPro_EventManager.TEXT_CHANGED_EVENT. Parsing keeps <link="id">text</link> (or
+// <link=id>) as link info and strips every other rich-text tag. Each visible (non-white-space)
+// character gets four vertices in meshInfo[0].colors32, starting at its vertexIndex.
 //
 // Layout (used by TMP_TextUtilities.FindIntersectingLink): character i of the parsed text
 // occupies the screen box x in [r.xMin + i, r.xMin + i + 1), y in [r.yMin, r.yMax], where r is
@@ -91,13 +91,13 @@ namespace TMPro
 		public TMP_TextInfo textInfo => info ?? (info = new TMP_TextInfo(this));
 
 		void SetDirty() => dirty.Add(this);
+		protected override void OnEnable() => SetDirty();
 		static void RegenerateDirty()
 		{
 			var list = new List<TMP_Text>(dirty);
 			dirty.Clear();
 			foreach (var t in list)
 				if (t != null && t.isActiveAndEnabled) UnityStandIn.Engine.Guard(t.ForceMeshUpdate);
-				else if (t != null) dirty.Add(t);
 		}
 
 		/// <summary>Parses the text now and raises TEXT_CHANGED_EVENT.</summary>

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public sealed class AudioSource : Behaviour
 	{
-		float startedAt = float.NaN;
+		[System.NonSerialized] float startedAt = float.NaN;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
 		public bool mute { get; set; }

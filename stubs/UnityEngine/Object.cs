@@ -38,7 +38,6 @@ namespace UnityEngine
 			(T)Engine.Clone(original, null, false, (position, rotation));
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
 			(T)Engine.Clone(original, parent, false, (position, rotation));
-		public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null);
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();

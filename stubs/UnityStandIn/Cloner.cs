@@ -23,13 +23,7 @@ namespace UnityStandIn
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			var go = original as GameObject ?? (original as Component)?.gameObject;
-			if (go == null)
-			{
-				var copy = (Object)FormatterServices.GetUninitializedObject(original.GetType());
-				CopyFields(original, copy, new Dictionary<Object, Object>(), 0);
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			if (go == null) throw new NotSupportedException("The engine stand-in instantiates GameObjects and components only.");
 			var map = new Dictionary<Object, Object>();
 			GameObject root = null;
 			Deferred(() =>

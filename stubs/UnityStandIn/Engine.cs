@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Object = UnityEngine.Object;
 
 namespace UnityStandIn
@@ -21,7 +20,7 @@ namespace UnityStandIn
 		static readonly List<Component> pendingActivation = new List<Component>();
 		static readonly List<(Object obj, float at)> toDestroy = new List<(Object, float)>();
 
-		internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToArray();
+		internal static IEnumerable<GameObject> LiveObjects() => objects.ToArray();
 		internal static IEnumerable<Object> AllObjects(Type type, bool includeInactiveAndAssets)
 		{
 			var gos = includeInactiveAndAssets ? objects.Concat(assets) : objects.Where(g => g.activeInHierarchy);
@@ -75,13 +74,12 @@ namespace UnityStandIn
 		}
 		#endregion
 
-		internal static Component AddComponent(GameObject g, Type type, bool requirements = true)
+		internal static Component AddComponent(GameObject g, Type type)
 		{
 			if (type == typeof(RectTransform)) return ToRectTransform(g);
 			if (g.components.Count > 0 && typeof(Transform).IsAssignableFrom(type)) return g.transform;
-			if (requirements)
-				foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-					if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(g, c);
 			if (!g.isAsset && g.activeInHierarchy) Activate(c);

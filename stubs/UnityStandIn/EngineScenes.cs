@@ -71,21 +71,24 @@ namespace UnityStandIn
 		}
 		static void RunPendingLoads()
 		{
-			foreach (var op in syncLoads.ToArray()) { syncLoads.Remove(op); Activate(op); }
+			foreach (var op in syncLoads.ToArray()) { syncLoads.Remove(op); LoadNow(op); }
 		}
 		static void AdvanceSceneLoads()
 		{
 			if (asyncLoads.Count == 0) return;
 			var op = asyncLoads[0];
 			if (op.progressValue < 0.9f) op.progressValue = Math.Min(0.9f, op.progressValue + 0.3f);
-			else if (op.allowSceneActivation) { asyncLoads.RemoveAt(0); Activate(op); }
+			else if (op.allowSceneActivation) { asyncLoads.RemoveAt(0); LoadNow(op); }
 		}
-		static void Activate(SceneLoad op)
+		static void LoadNow(SceneLoad op)
 		{
 			var (name, build) = registered[op.index];
-			if (op.mode == LoadSceneMode.Single) foreach (var s in LoadedScenes().ToArray()) UnloadScene(s);
+			if (op.mode == LoadSceneMode.Single)
+			{
+				foreach (var s in LoadedScenes().ToArray()) UnloadScene(s);
+				levelLoadTime = Time.time;
+			}
 			var scene = NewScene(name, op.index);
-			levelLoadTime = Time.time;
 			if (op.mode == LoadSceneMode.Single || FindScene(activeScene)?.loaded != true) activeScene = scene.handle;
 			Deferred(() =>
 			{
