@@ -1,6 +1,7 @@
 // Stands in for Unity's Animator: no animation clips; it records what it is asked
 // (UnityStandIn.Recorded.Animations) and runs a one-second state whose normalizedTime grows from 0
 // after Play/SetTrigger while the animator is enabled, so a state "ends" after one second.
+// Not a renderer.
 using System.Collections.Generic;
 using UnityStandIn;
 

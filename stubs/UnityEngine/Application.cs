@@ -1,6 +1,7 @@
 // Stands in for Unity's Application, Debug, Time, SystemInfo and QualitySettings. Folders come from
 // the host (see README): Resources and StreamingAssets under the program's base folder, the
 // persistent data folder from UNITY_PERSISTENT_DATA_PATH or ~/.local/share/hellink.
+// Not a renderer.
 using System;
 using System.Globalization;
 using System.IO;

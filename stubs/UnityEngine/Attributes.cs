@@ -1,6 +1,6 @@
 // Stands in for the Unity attributes the game's code carries. Only SerializeField and
 // RequireComponent change what the stand-in does (copying in Instantiate, components added
-// first); the others are editor hints.
+// first); the others are editor hints. Not a renderer.
 using System;
 
 namespace UnityEngine

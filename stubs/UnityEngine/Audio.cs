@@ -1,6 +1,6 @@
 // Stands in for Unity's AudioSource: plays nothing; it keeps its state and records what starts
 // playing at which volume (UnityStandIn.Recorded.Sounds). A non-looping clip stops after its
-// length (placeholder clips last one second).
+// length (placeholder clips last one second). Not a renderer.
 using UnityStandIn;
 
 namespace UnityEngine

@@ -1,5 +1,6 @@
 // Stands in for Unity's UnityEvent and UnityEvent<T>: runtime listeners only (the stand-in has
 // no inspector-wired persistent listeners). As in Unity, a listener's exception goes to the caller.
+// Not a renderer.
 using System;
 using System.Collections.Generic;
 

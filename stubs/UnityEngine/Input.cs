@@ -1,5 +1,6 @@
 // Stands in for Unity's Input and KeyCode: reads what the host or a test set through
 // UnityStandIn.InputState (keys and mouse buttons pressed or released, applied at the next frame).
+// Not a renderer.
 using UnityStandIn;
 
 namespace UnityEngine

@@ -1,6 +1,6 @@
 // Stands in for Unity's PlayerPrefs: typed values kept in memory and written to
 // <persistentDataPath>/PlayerPrefs.json by Save() and when the application quits; read back on
-// first use after Engine.Reset().
+// first use after Engine.Reset(). Not a renderer.
 using System.Collections.Generic;
 using System.IO;
 using Newtonsoft.Json;

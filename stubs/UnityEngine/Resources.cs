@@ -2,6 +2,7 @@
 // .json, .bytes) become TextAssets; "<path>.prefab" is a JSON prefab (format in UnityStandIn/
 // Prefabs.cs) loaded as a GameObject outside the world; Sprite, AudioClip, Material, Texture2D
 // and Shader are blank placeholders named after the path. Loaded assets are cached per path.
+// Not a renderer.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,6 @@
 // Stands in for Unity's UnityEngine.SceneManagement: scenes by name and build index, registered by
 // the host with UnityStandIn.Engine.RegisterScene. Loading runs the registered build code.
+// Not a renderer.
 using System;
 using System.Linq;
 using UnityStandIn;
@@ -28,13 +29,19 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() => new Scene(Engine.activeScene);
 
 		/// <summary>As in Unity, the load completes at the start of the next frame.</summary>
-		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadScene(Engine.IndexOf(sceneName), mode, false);
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadScene(sceneBuildIndex, mode, false);
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadScene(Engine.IndexOf(sceneName), mode, true);
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Engine.LoadScene(sceneBuildIndex, mode, true);
+		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) =>
+			Engine.LoadScene(Engine.IndexOf(sceneName), mode, false);
+		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) =>
+			Engine.LoadScene(sceneBuildIndex, mode, false);
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) =>
+			Engine.LoadScene(Engine.IndexOf(sceneName), mode, true);
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) =>
+			Engine.LoadScene(sceneBuildIndex, mode, true);
 
 		/// <summary>Unloads at once: the scene's objects get OnDisable/OnDestroy. False when not loaded.</summary>
-		public static bool UnloadScene(string sceneName) => Engine.UnloadScene(Engine.LoadedScenes().FirstOrDefault(s => s.name == sceneName));
-		public static bool UnloadScene(int sceneBuildIndex) => Engine.UnloadScene(Engine.LoadedScenes().FirstOrDefault(s => s.buildIndex == sceneBuildIndex));
+		public static bool UnloadScene(string sceneName) =>
+			Engine.UnloadScene(Engine.LoadedScenes().FirstOrDefault(s => s.name == sceneName));
+		public static bool UnloadScene(int sceneBuildIndex) =>
+			Engine.UnloadScene(Engine.LoadedScenes().FirstOrDefault(s => s.buildIndex == sceneBuildIndex));
 	}
 }

@@ -1,6 +1,7 @@
 // Stands in for Unity's Screen and Resolution. The monitor is 1920x1080; the window
 // starts full screen at that size. SetResolution and fullScreen take effect at the next frame,
 // as in Unity. The safe area is the whole screen unless the host sets one (Engine.SetSafeArea).
+// Not a renderer.
 namespace UnityEngine
 {
 	public struct Resolution

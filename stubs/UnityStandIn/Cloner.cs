@@ -2,7 +2,7 @@
 // its components' serialized fields as Unity does (public or [SerializeField] fields of
 // serializable types; for the stand-in's own components, all their fields not marked
 // [NonSerialized]), re-pointing references to objects inside the copied tree at their copies.
-// The copy's Awake/OnEnable run after the whole tree is built.
+// The copy's Awake/OnEnable run after the whole tree is built. Not a renderer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,7 +70,9 @@ namespace UnityStandIn
 		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-			for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+			// Stops at the engine's own base classes, whose fields are the stand-in's bookkeeping.
+			for (var t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object)
+				&& t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(flags)) if (Serialized(f)) yield return f;
 		}
 

@@ -176,7 +176,10 @@ namespace UnityStandIn
 			CheckRects(t);
 		}
 
-		internal static void ScheduleDestroy(Object o, float t) { if (!toDestroy.Any(d => ReferenceEquals(d.obj, o))) toDestroy.Add((o, Time.time + t)); }
+		internal static void ScheduleDestroy(Object o, float t)
+		{
+			if (!toDestroy.Any(d => ReferenceEquals(d.obj, o))) toDestroy.Add((o, Time.time + t));
+		}
 		internal static void DestroyNow(Object o)
 		{
 			if (o.destroyed) return;
@@ -195,7 +198,12 @@ namespace UnityStandIn
 								Forget(c);
 							}
 					}
-					foreach (var sub in all) { sub.destroyed = true; foreach (var c in sub.components) c.destroyed = true; objects.Remove(sub); assets.Remove(sub); }
+					foreach (var sub in all)
+					{
+						sub.destroyed = true;
+						foreach (var c in sub.components) c.destroyed = true;
+						objects.Remove(sub); assets.Remove(sub);
+					}
 					g.transform.parentT?.children.Remove(g.transform);
 					break;
 				case Transform _:
@@ -222,7 +230,11 @@ namespace UnityStandIn
 		{
 			var g = target as GameObject ?? (target as Component)?.gameObject;
 			if (g == null) return;
-			if (g.transform.parentT != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
+			if (g.transform.parentT != null)
+			{
+				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+				return;
+			}
 			g.sceneHandle = DontDestroyScene;
 		}
 

@@ -2,6 +2,7 @@
 // in Unity's order: input and time, pending scene loads, WaitForFixedUpdate, Start, Update,
 // coroutines, Invoke, posted async continuations, async scene loads, LateUpdate, canvas
 // updates (TMP text), rect size checks, OnGUI, WaitForEndOfFrame, then end-of-frame Destroy.
+// Not a renderer.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@
 // the code that builds its root objects. A load runs that code; objects created meanwhile belong
 // to the scene and get Awake/OnEnable after it returns, in creation order. Async loads take
 // three frames to reach progress 0.9, stay there while allowSceneActivation is false, and
-// activate on a later frame; they complete one at a time, in the order asked.
+// activate on a later frame; they complete one at a time, in the order asked. Not a renderer.
 using System;
 using System.Collections.Generic;
 using System.Linq;

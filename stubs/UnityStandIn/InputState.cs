@@ -1,6 +1,6 @@
 // What the "player" does (host API of the engine stand-in, not Unity's own): presses and releases
 // are applied at the start of the next frame, where Input.GetKeyDown/GetKeyUp see them for that
-// frame and GetKey until released. The mouse position applies at once.
+// frame and GetKey until released. The mouse position applies at once. Not a renderer.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -11,7 +11,7 @@
 // does not), {"asset":"path"} for art loaded through Resources. If the root has a RectTransform
 // (listed as a component, or needed by one), every object gets one; its "anchoredPosition",
 // "sizeDelta", "anchorMin", "anchorMax" and "pivot" are set like fields. A loaded prefab stays
-// outside the world: it gets no messages until Instantiate copies it.
+// outside the world: it gets no messages until Instantiate copies it. Not a renderer.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -44,7 +44,8 @@ namespace UnityStandIn
 			try
 			{
 				bool rect = ((JArray)json["components"] ?? new JArray()).Select(c => FindType((string)c["type"]))
-					.Any(t => t == typeof(RectTransform) || t.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>().Any(r => r.m_Type0 == typeof(RectTransform)));
+					.Any(t => t == typeof(RectTransform) || t.GetCustomAttributes(typeof(RequireComponent), true)
+						.Cast<RequireComponent>().Any(r => r.m_Type0 == typeof(RectTransform)));
 				root = Build(json, rect, pending);
 				root.name = name;
 			}

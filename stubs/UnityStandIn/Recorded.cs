@@ -1,5 +1,5 @@
 // What the engine stand-in's sound and animation components were asked to do (host API, not
-// Unity's own), so a test can read it. Cleared by Engine.Reset().
+// Unity's own), so a test can read it. Cleared by Engine.Reset(). Not a renderer.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,6 +2,7 @@
 // handler interfaces and EventSystem. There is no input module: hosts and tests call the
 // handlers (OnPointerClick...) as Unity's event system would. RaycastAll is a plain test of the
 // pointer against the screen rects of active raycast-target Graphics, topmost first.
+// Not a renderer.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
@@ -87,7 +88,8 @@ namespace UnityEngine.EventSystems
 					&& gr.rectTransform.WorldRect().Contains(eventData.position))
 				.OrderByDescending(gr => gr.canvas.rootCanvas.sortingOrder).ThenByDescending(gr => order[gr.gameObject]).ToList();
 			for (int i = 0; i < hits.Count; i++)
-				raycastResults.Add(new RaycastResult { gameObject = hits[i].gameObject, index = i, depth = order[hits[i].gameObject], screenPosition = eventData.position });
+				raycastResults.Add(new RaycastResult
+					{ gameObject = hits[i].gameObject, index = i, depth = order[hits[i].gameObject], screenPosition = eventData.position });
 		}
 
 		static bool Blocked(Transform t)

@@ -1,6 +1,6 @@
 // Stands in for Unity's UnityEngine.UI controls (Selectable, Button, Toggle, Slider, Dropdown):
 // they keep their state and fire their events as Unity's do. Clicks come from the host or a test
-// calling OnPointerClick, as Unity's event system would.
+// calling OnPointerClick, as Unity's event system would. Not a renderer.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 // Stands in for Unity's UnityEngine.UI graphics (Graphic, MaskableGraphic, Image, Text): they
 // hold what they show (colour, sprite, text, material) for the game and tests to read. Nothing is
-// drawn.
+// drawn. Not a renderer.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI

@@ -1,6 +1,6 @@
 // Stands in for Unity's CanvasScaler and HorizontalLayoutGroup (UnityEngine.UI). The scaler
 // gives its root canvas a scale factor with Unity's formulas (constant pixel size, or scale
-// with screen size matching width or height on a log scale).
+// with screen size matching width or height on a log scale). Not a renderer.
 using System;
 using UnityEngine.EventSystems;
 
