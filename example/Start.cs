@@ -1,4 +1,7 @@
+using Common.tutorial;
+using Common.tutorial.view;
 using Menu;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -69,12 +72,37 @@ namespace Example
 
 		private static void G1TutoScene()
 		{
-			CameraObject("G1TutoCamera");
+			TutorialScene<G1TutorialController>("G1").AddComponent<WinCanvasTutoG1>();
 		}
 
 		private static void G2TutoScene()
 		{
-			CameraObject("G2TutoCamera");
+			TutorialScene<G2TutorialController>("G2").SetActive(false);
+		}
+
+		/// <summary>
+		/// A tutorial scene holds what its action list names: texts, a guide, the article, the
+		/// combo bar, a button, and the win canvas, which is returned.
+		/// </summary>
+		private static GameObject TutorialScene<T>(string game) where T : TutorialController
+		{
+			GameObject camera = CameraObject(game + "TutoCamera");
+			GameObject canvas = UiChild(camera, "MainCanvas");
+			canvas.AddComponent<Canvas>();
+			UiChild(canvas, game + "TutoText").AddComponent<Text>();
+			UiChild(canvas, game + "TutoTitle").AddComponent<TextMeshProUGUI>();
+			UiChild(canvas, game + "TutoGuide").AddComponent<Animator>();
+			GameObject article = UiChild(canvas, game + "TutoArticle");
+			article.AddComponent<TextMeshProUGUI>();
+			GameObject bar = UiChild(canvas, game + "TutoComboBar");
+			bar.AddComponent<Slider>();
+			UiChild(bar, "Mask").AddComponent<Image>();
+			UiChild(bar, "Overlay").AddComponent<Image>();
+			UiChild(canvas, game + "TutoNext").AddComponent<Button>();
+			T controller = camera.AddComponent<T>();
+			controller.ArticleContent = article.AddComponent<TutorialArticleContent>();
+			controller.ComboBar = bar.AddComponent<TutorialComboBarView>();
+			return UiChild(canvas, game + "TutoWinCanvas");
 		}
 
 		public static GameObject CameraObject(string name)
@@ -88,6 +116,13 @@ namespace Example
 		public static GameObject Child(GameObject parent, string name)
 		{
 			GameObject child = new GameObject(name);
+			child.transform.SetParent(parent.transform, false);
+			return child;
+		}
+
+		public static GameObject UiChild(GameObject parent, string name)
+		{
+			GameObject child = new GameObject(name, typeof(RectTransform));
 			child.transform.SetParent(parent.transform, false);
 			return child;
 		}

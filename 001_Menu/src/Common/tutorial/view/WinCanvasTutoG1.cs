@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using UI.Stars;
 using Debug = UnityEngine.Debug;
 
 namespace Common.tutorial.view
