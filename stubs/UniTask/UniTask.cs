@@ -19,24 +19,18 @@ namespace Cysharp.Threading.Tasks
         public static UniTask WaitUntil(Func<bool> predicate)
         {
             var source = new TaskCompletionSource<bool>();
-            EachFrame(predicate, () => source.TrySetResult(true), e => source.TrySetException(e));
-            return new UniTask(source.Task);
-        }
-
-        /// <summary>Checks done in each coming frame on the main thread until it holds, then calls then.</summary>
-        internal static void EachFrame(Func<bool> done, Action then, Action<Exception> fail = null)
-        {
             var frames = SynchronizationContext.Current
                 ?? throw new InvalidOperationException("UniTask waits need the main thread's frame loop (its SynchronizationContext)");
             SendOrPostCallback check = null;
             check = _ =>
             {
                 bool ok;
-                try { ok = done(); }
-                catch (Exception e) when (fail != null) { fail(e); return; }
-                if (ok) then(); else frames.Post(check, null);
+                try { ok = predicate(); }
+                catch (Exception e) { source.TrySetException(e); return; }
+                if (ok) source.TrySetResult(true); else frames.Post(check, null);
             };
             frames.Post(check, null);
+            return new UniTask(source.Task);
         }
     }
 }

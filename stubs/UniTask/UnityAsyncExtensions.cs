@@ -1,5 +1,5 @@
 // Stands in for Cysharp UniTask's UnityAsyncExtensions: makes a UnityWebRequestAsyncOperation
-// awaitable; the await resumes on the main thread in the frame the request is seen done and
+// awaitable; the await resumes on the main thread in the frame the request is finished and
 // throws UnityWebRequestException on a network or HTTP error.
 using System;
 using System.Runtime.CompilerServices;
@@ -29,11 +29,7 @@ namespace Cysharp.Threading.Tasks
 
             public void OnCompleted(Action continuation) => UnsafeOnCompleted(continuation);
 
-            public void UnsafeOnCompleted(Action continuation)
-            {
-                var op = operation;
-                UniTask.EachFrame(() => op.isDone, continuation);
-            }
+            public void UnsafeOnCompleted(Action continuation) => operation.completed += _ => continuation();
         }
     }
 }

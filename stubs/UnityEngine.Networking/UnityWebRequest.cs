@@ -1,6 +1,7 @@
 // Stands in for Unity's UnityEngine.Networking.UnityWebRequest: real HTTP through HttpWebRequest on a
-// background task; the request reports isDone once the answer (or the failure) is in, and the
-// frame loop observes it on the main thread (coroutines and awaiters poll isDone each frame).
+// background task; the outcome is handed to the thread that sent the request through its
+// SynchronizationContext (the engine's frame loop), so isDone, the answer and the operation's
+// completed event all change on the main thread during a frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,8 +18,7 @@ namespace UnityEngine.Networking
 
         readonly Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         HttpWebRequest http;
-        bool sent;
-        volatile bool done;
+        UnityWebRequestAsyncOperation operation;
 
         public string url { get; set; }
         public string method { get; set; }
@@ -30,7 +30,7 @@ namespace UnityEngine.Networking
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; } = Result.InProgress;
-        public bool isDone => done;
+        public bool isDone { get; private set; }
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
 
@@ -46,14 +46,27 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            if (sent) throw new InvalidOperationException("UnityWebRequest has already been sent; its request cannot be sent again");
-            sent = true;
-            var operation = new UnityWebRequestAsyncOperation(this);
-            Task.Run(Send);
+            if (operation != null) throw new InvalidOperationException("UnityWebRequest has already been sent; its request cannot be sent again");
+            operation = new UnityWebRequestAsyncOperation(this);
+            var mainThread = SynchronizationContext.Current;
+            Task.Run(() =>
+            {
+                var outcome = Send();
+                if (mainThread == null) Publish(outcome);
+                else mainThread.Post(_ => Publish(outcome), null);
+            });
             return operation;
         }
 
-        void Send()
+        void Publish((Result result, long code, string error, byte[] body) outcome)
+        {
+            (result, responseCode, error) = (outcome.result, outcome.code, outcome.error);
+            if (outcome.body != null) downloadHandler?.Receive(outcome.body);
+            isDone = true;
+            operation.Finish();
+        }
+
+        (Result, long, string, byte[]) Send()
         {
             try
             {
@@ -80,32 +93,29 @@ namespace UnityEngine.Networking
                 using (var bytes = new MemoryStream())
                 {
                     stream.CopyTo(bytes);
-                    downloadHandler?.Receive(bytes.ToArray());
-                    responseCode = (long)response.StatusCode;
-                    if (responseCode >= 400) error = $"HTTP/1.1 {responseCode} {response.StatusDescription}";
-                    result = responseCode >= 400 ? Result.ProtocolError : Result.Success;
+                    long code = (long)response.StatusCode;
+                    return code >= 400
+                        ? (Result.ProtocolError, code, $"HTTP/1.1 {code} {response.StatusDescription}", bytes.ToArray())
+                        : (Result.Success, code, null, bytes.ToArray());
                 }
             }
             catch (WebException e)
             {
-                error = e.Status == WebExceptionStatus.Timeout ? "Request timeout"
+                return (Result.ConnectionError, 0, e.Status == WebExceptionStatus.Timeout ? "Request timeout"
                     : e.Status == WebExceptionStatus.NameResolutionFailure ? "Cannot resolve destination host"
                     : e.Status == WebExceptionStatus.RequestCanceled ? "Request aborted"
-                    : "Cannot connect to destination host";
-                result = Result.ConnectionError;
+                    : "Cannot connect to destination host", null);
             }
             catch (Exception e)
             {
-                error = e.Message;
-                result = Result.ConnectionError;
+                return (Result.ConnectionError, 0, e.Message, null);
             }
-            done = true;
         }
 
         /// <summary>Aborts a request still in flight.</summary>
         public void Dispose()
         {
-            if (!done) http?.Abort();
+            if (!isDone) http?.Abort();
         }
     }
 }

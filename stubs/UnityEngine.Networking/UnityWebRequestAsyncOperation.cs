@@ -1,5 +1,5 @@
 // Stands in for Unity's UnityEngine.Networking.UnityWebRequestAsyncOperation: the operation a
-// coroutine yields or an awaiter waits on until its request is done.
+// coroutine yields or an awaiter waits on; its request finishes it on the main thread.
 namespace UnityEngine.Networking
 {
     public class UnityWebRequestAsyncOperation : AsyncOperation
@@ -7,7 +7,5 @@ namespace UnityEngine.Networking
         internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
 
         public UnityWebRequest webRequest { get; }
-        public override bool isDone => webRequest.isDone;
-        public override float progress => isDone ? 1f : 0f;
     }
 }

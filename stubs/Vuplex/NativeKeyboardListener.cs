@@ -1,6 +1,7 @@
 // Stands in for Vuplex's Vuplex.WebView.Internal.NativeKeyboardListener (and KeyboardEventArgs):
-// raises key down and key up for the keys the engine's Input reports, with the held modifiers.
+// raises key down and key up for the keys the engine's Input reports, with Control when held.
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Vuplex.WebView.Internal
@@ -14,7 +15,8 @@ namespace Vuplex.WebView.Internal
 
     public class NativeKeyboardListener : MonoBehaviour
     {
-        static readonly KeyCode[] codes = (KeyCode[])Enum.GetValues(typeof(KeyCode));
+        static readonly KeyCode[] codes = ((KeyCode[])Enum.GetValues(typeof(KeyCode)))
+            .Where(c => c != KeyCode.None && !c.ToString().StartsWith("Mouse")).ToArray();
 
         public event EventHandler<KeyboardEventArgs> KeyDownReceived;
         public event EventHandler<KeyboardEventArgs> KeyUpReceived;
@@ -24,9 +26,7 @@ namespace Vuplex.WebView.Internal
 
         void Update()
         {
-            var modifiers = (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift) ? KeyModifier.Shift : 0)
-                | (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl) ? KeyModifier.Control : 0)
-                | (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.RightAlt) ? KeyModifier.Alt : 0);
+            var modifiers = Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl) ? KeyModifier.Control : KeyModifier.None;
             foreach (var code in codes)
             {
                 if (Input.GetKeyDown(code)) KeyDownReceived?.Invoke(this, new KeyboardEventArgs(KeyName(code), modifiers));
@@ -34,13 +34,8 @@ namespace Vuplex.WebView.Internal
             }
         }
 
-        /// <summary>The web's key name: "a" for A, "1" for Alpha1, "Enter" for Return, else the code's name.</summary>
-        static string KeyName(KeyCode code)
-        {
-            string name = code.ToString();
-            if (name.Length == 1) return name.ToLowerInvariant();
-            if (name.StartsWith("Alpha")) return name.Substring(5);
-            return code == KeyCode.Return ? "Enter" : name;
-        }
+        /// <summary>The web's key name: "o" for O, " " for Space, else the code's name ("Escape").</summary>
+        static string KeyName(KeyCode code) =>
+            code == KeyCode.Space ? " " : code.ToString().Length == 1 ? code.ToString().ToLowerInvariant() : code.ToString();
     }
 }
