@@ -1,5 +1,5 @@
 // Stands in for Vuplex's Vuplex.WebView.Internal.NativeKeyboardListener (and KeyboardEventArgs):
-// raises key down and key up for the keys the engine's Input reports, with Control when held.
+// raises key down and key up for the keys the engine's Input reports, with the modifiers held.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -26,7 +26,9 @@ namespace Vuplex.WebView.Internal
 
         void Update()
         {
-            var modifiers = Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl) ? KeyModifier.Control : KeyModifier.None;
+            var modifiers = (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift) ? KeyModifier.Shift : 0)
+                | (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl) ? KeyModifier.Control : 0)
+                | (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.RightAlt) ? KeyModifier.Alt : 0);
             foreach (var code in codes)
             {
                 if (Input.GetKeyDown(code)) KeyDownReceived?.Invoke(this, new KeyboardEventArgs(KeyName(code), modifiers));
@@ -34,8 +36,8 @@ namespace Vuplex.WebView.Internal
             }
         }
 
-        /// <summary>The web's key name: "o" for O, " " for Space, else the code's name ("Escape").</summary>
+        /// <summary>The web's key name: "o" for O, " " for Space, "Enter" for Return, else the code's name ("Escape").</summary>
         static string KeyName(KeyCode code) =>
-            code == KeyCode.Space ? " " : code.ToString().Length == 1 ? code.ToString().ToLowerInvariant() : code.ToString();
+            code == KeyCode.Space ? " " : code == KeyCode.Return ? "Enter" : code.ToString().Length == 1 ? code.ToString().ToLowerInvariant() : code.ToString();
     }
 }
