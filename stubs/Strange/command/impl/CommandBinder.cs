@@ -15,7 +15,8 @@ namespace strange.extensions.command.impl
 
 		/// <summary>
 		/// Each signal the injector (or a payload binder under it) hands out is hooked once, so the
-		/// instance that listeners get is the one that runs the commands.
+		/// instance that listeners get is the one that runs the commands (Bind hands the bound
+		/// signal out at once, so a cross-context signal is hooked before another context gets it).
 		/// </summary>
 		public CommandBinder(InjectionBinder injector)
 		{
@@ -27,7 +28,9 @@ namespace strange.extensions.command.impl
 		{
 			if (bindings.TryGetValue(typeof(T), out var b)) return b;
 			if (injector.Find(typeof(T), null) == null) injector.Bind<T>().ToSingleton();
-			return bindings[typeof(T)] = new CommandBinding(typeof(T));
+			bindings[typeof(T)] = b = new CommandBinding(typeof(T));
+			injector.GetInstance<T>();
+			return b;
 		}
 
 		public void Unbind<T>() where T : BaseSignal => bindings.Remove(typeof(T));
