@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common.hellInput;
 
 namespace Common.mousetracking
 {

@@ -1,5 +1,4 @@
 using Common.tutorial;
-using Common.util;
 using UnityEngine;
 
 namespace Common.tutorial.actions

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using Hellink;
 using MenuConstant = Menu.constant;
 
 namespace Menu.view.go

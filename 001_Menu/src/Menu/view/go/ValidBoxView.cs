@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using Hellink;
 using System;
 using constant = Menu.constant;
 

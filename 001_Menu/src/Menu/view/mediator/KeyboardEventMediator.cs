@@ -1,6 +1,5 @@
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using Common.analytics.tool;
 using Menu.view.go;
 using Menu.constant;
 using Menu.signals.control;
