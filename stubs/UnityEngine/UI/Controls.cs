@@ -52,6 +52,7 @@ namespace UnityEngine.UI
 		public virtual void OnPointerClick(PointerEventData eventData) { if (Clickable(eventData)) isOn = !isOn; }
 	}
 
+	[RequireComponent(typeof(RectTransform))]
 	public class Slider : Selectable
 	{
 		[Serializable] public class SliderEvent : UnityEvent<float> { }
