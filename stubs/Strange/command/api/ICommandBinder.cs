@@ -9,7 +9,6 @@ namespace strange.extensions.command.api
 	{
 		/// <summary>Binding the same signal again returns its binding. The signal becomes injectable.</summary>
 		ICommandBinding Bind<T>() where T : BaseSignal;
-		void Unbind<T>() where T : BaseSignal;
 	}
 
 	public interface ICommandBinding : IBinding

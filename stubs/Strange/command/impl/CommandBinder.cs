@@ -33,8 +33,6 @@ namespace strange.extensions.command.impl
 			return b;
 		}
 
-		public void Unbind<T>() where T : BaseSignal => bindings.Remove(typeof(T));
-
 		/// <summary>
 		/// Runs each bound command: taken from the pool or created, injected with the payload bound
 		/// by the signal's declared type arguments, executed, and finished unless retained.
