@@ -22,7 +22,24 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+
+		/// <summary>
+		/// Calls the method on every MonoBehaviour of this object and of its parents.
+		/// </summary>
+		public void SendMessageUpwards(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			bool received = false;
+			for (Transform t = transform; t != null; t = t.parent)
+				foreach (var c in t.gameObject.GetComponents<MonoBehaviour>())
+				{
+					var method = Engine.FindMessage(c.GetType(), methodName);
+					if (method != null) { received = true; method.Invoke(c, null); }
+				}
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
 	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Behaviour : Component
 	{
