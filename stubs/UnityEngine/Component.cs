@@ -24,12 +24,15 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
 		/// <summary>
-		/// Calls the method on every MonoBehaviour of this object and of its parents.
+		/// Calls the method on every MonoBehaviour of this object (and of its parents, upwards).
 		/// </summary>
-		public void SendMessageUpwards(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Send(methodName, options, false);
+		public void SendMessageUpwards(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Send(methodName, options, true);
+
+		void Send(string methodName, SendMessageOptions options, bool upwards)
 		{
 			bool received = false;
-			for (Transform t = transform; t != null; t = t.parent)
+			for (Transform t = transform; t != null; t = upwards ? t.parent : null)
 				foreach (var c in t.gameObject.GetComponents<MonoBehaviour>())
 				{
 					var method = Engine.FindMessage(c.GetType(), methodName);
