@@ -179,6 +179,7 @@ namespace Hellink.Tests.Menu
 		public void TheChapterListFirstWarnsThatItKeepsNoProgress()
 		{
 			MenuScreenView chapters = Screen(ScreenType.Chapters0);
+			chapters.Active = false;
 			ValidBoxView box = Box(ValidBoxViewType.DiscardSave);
 			ChangeScreenButton button = View<ChangeScreenButton>();
 			button.OnClickScreenType = ScreenType.Chapters0;
@@ -197,7 +198,8 @@ namespace Hellink.Tests.Menu
 		public void EscapePausesTheChapterAndTheGameButtonResumesIt()
 		{
 			MenuScreenView pause = Screen(ScreenType.PauseMenu);
-			View<KeyboardEventView>();
+			// The keys are watched while the menu is hidden, so next to the menu, not under it.
+			Add<KeyboardEventView>(HellinkCameras.MenuCamera.gameObject);
 			PlayChapter(1);
 
 			InputState.PressKey(KeyCode.Escape);
@@ -312,7 +314,7 @@ namespace Hellink.Tests.Menu
 			Click(View<ReturnSoundButton>());
 			Click(View<NewGameButton>());
 
-			Assert.Equal(new[] { "Sound/Menu/Menu_Highlight", "Sound/Menu/Menu_Retour", "Sound/Menu/Menu_Validation" },
+			Assert.Equal(new[] { "Menu_Highlight", "Menu_Retour", "Menu_Validation" },
 				Recorded.Sounds.Select(sound => sound.Clip.name).Take(3));
 		}
 	}
