@@ -1,11 +1,13 @@
 using System;
+using Menu.constant;
+using Menu.model;
 using UnityStandIn;
 
 namespace Example
 {
 	/// <summary>
-	/// Starts the game as Unity's player would and runs it until it quits. "--frames N" stops it
-	/// after N frames at the most.
+	/// Starts the game as Unity's player would and runs it until it quits, printing its log and
+	/// each change of the menu's state. "--frames N" stops it after N frames at the most.
 	/// </summary>
 	public static class Program
 	{
@@ -18,8 +20,18 @@ namespace Example
 				maxFrames = int.Parse(args[index + 1]);
 			}
 			Start.Boot();
-			int frames = Engine.Run(Start.FrameTime, maxFrames);
-			Console.WriteLine("Stopped after " + frames + " frames" + (Engine.QuitRequested ? ", the game quit." : "."));
+			MenuStateEnum state = HellinkCameras.State;
+			int frames = 0;
+			for (; frames < maxFrames && !Engine.QuitRequested; frames++)
+			{
+				Engine.Frame(Start.FrameTime);
+				if (HellinkCameras.State != state)
+				{
+					Console.WriteLine("[Host] Menu state: " + state + " -> " + HellinkCameras.State);
+					state = HellinkCameras.State;
+				}
+			}
+			Console.WriteLine("[Host] Stopped after " + frames + " frames" + (Engine.QuitRequested ? ", the game quit." : "."));
 			return 0;
 		}
 	}
