@@ -76,7 +76,7 @@ namespace Misalia.Xapi
             _eulaContainer.descriptionText.text = desc.Result;
             // The decline button is reused as the OK button. Pressing it therefore reports false
             // through OnClickEULADeclinedBut.
-            _eulaContainer.declineButton.GetComponentInChildren<TextMeshProUGUI>().text = ok.Result;
+            _eulaContainer.declineButton.GetComponentInChildren<TextMeshProUGUI>(true).text = ok.Result;
             // The accept button is hidden, so this path can only report false.
             _eulaContainer.acceptButton.gameObject.SetActive(false);
             _eulaContainer.declineButton.gameObject.SetActive(true);
@@ -128,14 +128,14 @@ namespace Misalia.Xapi
                 var desc = EULAManager.GetGuestPolicy();
                 await Task.WhenAll(ok, no, desc);
                 _eulaContainer.descriptionText.text = desc.Result;
-                _eulaContainer.declineButton.GetComponentInChildren<TextMeshProUGUI>().text = no.Result;
+                _eulaContainer.declineButton.GetComponentInChildren<TextMeshProUGUI>(true).text = no.Result;
                 _eulaContainer.declineButton.gameObject.SetActive(true);
             }
 
 
             // The accept label is applied after either branch, because both branches await the
             // same ok task.
-            _eulaContainer.acceptButton.GetComponentInChildren<TextMeshProUGUI>().text = ok.Result;
+            _eulaContainer.acceptButton.GetComponentInChildren<TextMeshProUGUI>(true).text = ok.Result;
             _eulaContainer.acceptButton.gameObject.SetActive(true);
             _eulaContainer.gameObject.SetActive(true);
         }

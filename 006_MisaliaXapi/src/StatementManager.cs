@@ -142,6 +142,21 @@ namespace Misalia.Xapi
 
         public void SaveLocal()
         {
+            if (OnSaveLocalLAData != null)
+            {
+                OnSaveLocalLAData.Invoke();
+            }
+
+            Directory.CreateDirectory(DATAPATH);
+            string json = JsonConvert.SerializeObject(listStatements, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
+
+            FileStream fileStream = File.Create(Path.Combine(DATAPATH, "LA.dat"));
+            BinaryWriter writer = new BinaryWriter(fileStream);
+            writer.Write(json);
+            writer.Flush();
+            fileStream.Close();
+
+            PlayerPrefs.SetString("LAHashKey", XAPITools.Encrypt(json));
         }
 
         public void DeleteLocal()

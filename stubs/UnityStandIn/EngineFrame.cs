@@ -83,9 +83,9 @@ namespace UnityStandIn
 		{
 			if (QuitRequested) return;
 			QuitRequested = true;
-			PlayerPrefs.Save();
 			foreach (var m in AllObjects(typeof(MonoBehaviour), true).Cast<MonoBehaviour>().Where(m => !m.gameObject.isAsset).ToArray())
 				Send(m, "OnApplicationQuit");
+			PlayerPrefs.Save();
 		}
 
 		static Behaviour[] Behaviours() => objects.SelectMany(g => g.components).OfType<Behaviour>().ToArray();

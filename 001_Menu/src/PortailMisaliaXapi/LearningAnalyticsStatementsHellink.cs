@@ -4,6 +4,10 @@ using System;
 using System.Collections.Generic;
 using TinCan;
 using UnityEngine;
+using Activity = TinCan.Activity;
+using Agent = TinCan.Agent;
+using Context = TinCan.Context;
+using Verb = TinCan.Verb;
 
 namespace PortailMisaliaXapi
 {

@@ -50,7 +50,7 @@ namespace Common.analytics
 
         public void SetAnonymLevel(bool isWeakAnonym)
         {
-            
+            m_IsWeakAnonym = isWeakAnonym;
         }
 
 
