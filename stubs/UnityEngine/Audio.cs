@@ -1,13 +1,13 @@
 // Stands in for Unity's AudioSource: plays nothing; it keeps its state and records what starts
 // playing at which volume (UnityStandIn.Recorded.Sounds). A non-looping clip stops after its
-// length (placeholder clips last one second).
+// length (placeholder clips last one second). Not a renderer.
 using UnityStandIn;
 
 namespace UnityEngine
 {
 	public sealed class AudioSource : Behaviour
 	{
-		float startedAt = float.NaN;
+		[System.NonSerialized] float startedAt = float.NaN;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
 		public bool mute { get; set; }

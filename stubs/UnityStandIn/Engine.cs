@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Object = UnityEngine.Object;
 
 namespace UnityStandIn
@@ -21,7 +20,7 @@ namespace UnityStandIn
 		static readonly List<Component> pendingActivation = new List<Component>();
 		static readonly List<(Object obj, float at)> toDestroy = new List<(Object, float)>();
 
-		internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToArray();
+		internal static IEnumerable<GameObject> LiveObjects() => objects.ToArray();
 		internal static IEnumerable<Object> AllObjects(Type type, bool includeInactiveAndAssets)
 		{
 			var gos = includeInactiveAndAssets ? objects.Concat(assets) : objects.Where(g => g.activeInHierarchy);
@@ -75,13 +74,12 @@ namespace UnityStandIn
 		}
 		#endregion
 
-		internal static Component AddComponent(GameObject g, Type type, bool requirements = true)
+		internal static Component AddComponent(GameObject g, Type type)
 		{
 			if (type == typeof(RectTransform)) return ToRectTransform(g);
 			if (g.components.Count > 0 && typeof(Transform).IsAssignableFrom(type)) return g.transform;
-			if (requirements)
-				foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-					if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (g.GetComponent(r.m_Type0) == null) AddComponent(g, r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(g, c);
 			if (!g.isAsset && g.activeInHierarchy) Activate(c);
@@ -178,7 +176,10 @@ namespace UnityStandIn
 			CheckRects(t);
 		}
 
-		internal static void ScheduleDestroy(Object o, float t) { if (!toDestroy.Any(d => ReferenceEquals(d.obj, o))) toDestroy.Add((o, Time.time + t)); }
+		internal static void ScheduleDestroy(Object o, float t)
+		{
+			if (!toDestroy.Any(d => ReferenceEquals(d.obj, o))) toDestroy.Add((o, Time.time + t));
+		}
 		internal static void DestroyNow(Object o)
 		{
 			if (o.destroyed) return;
@@ -197,7 +198,12 @@ namespace UnityStandIn
 								Forget(c);
 							}
 					}
-					foreach (var sub in all) { sub.destroyed = true; foreach (var c in sub.components) c.destroyed = true; objects.Remove(sub); assets.Remove(sub); }
+					foreach (var sub in all)
+					{
+						sub.destroyed = true;
+						foreach (var c in sub.components) c.destroyed = true;
+						objects.Remove(sub); assets.Remove(sub);
+					}
 					g.transform.parentT?.children.Remove(g.transform);
 					break;
 				case Transform _:
@@ -224,7 +230,11 @@ namespace UnityStandIn
 		{
 			var g = target as GameObject ?? (target as Component)?.gameObject;
 			if (g == null) return;
-			if (g.transform.parentT != null) { Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
+			if (g.transform.parentT != null)
+			{
+				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+				return;
+			}
 			g.sceneHandle = DontDestroyScene;
 		}
 
