@@ -47,7 +47,7 @@ namespace Common.dialog.command
                         // ends. finalizeExecution releases both of them.
                         command.Retain();
                         Retain();
-                        dialogEndedSignal.AddOnce(() => finalizeExecution());
+                        dialogEndedSignal.AddOnce(onDialogEnded);
                         displayDialogSignal.Dispatch(sequence);
                     }
                 }
@@ -65,10 +65,15 @@ namespace Common.dialog.command
         /// </summary>
         public void finalizeExecution(bool hasDialog = true)
         {
-            dialogEndedSignal.RemoveListener(() => finalizeExecution());
+            dialogEndedSignal.RemoveListener(onDialogEnded);
             resumeExecutionDelegate(hasDialog);
             command.Release();
             Release();
+        }
+
+        private void onDialogEnded()
+        {
+            finalizeExecution();
         }
     }
 }

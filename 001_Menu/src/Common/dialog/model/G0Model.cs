@@ -22,8 +22,8 @@ namespace Common.dialog.model
 
             Menu.model.IMainModel mainModel = null;
 
-            // A missing main model is tolerated and only logged. In that case no dialog XML is
-            // loaded here.
+            // A missing main model is tolerated and only logged. In that case the dialog XML is
+            // picked by scene name, as a scene played on its own.
             try
             {
                 mainModel = injector.GetInstance<Menu.model.IMainModel>();
@@ -34,10 +34,7 @@ namespace Common.dialog.model
             }
             Menu.model.HellinkCameras.GameCamera = contextView.GetComponentInParent<Camera>();
            
-            if (mainModel != null)
-            {
-                dialogsModel = DialogsModel.Load(mainModel.GetCurrentChapter().DialogXmlFile);
-            }
+            dialogsModel = DialogsModel.Load(mainModel != null ? mainModel.GetCurrentChapter().DialogXmlFile : UnityEngine.SceneManagement.SceneManager.GetActiveScene().name + "-dialog");
             Debug.Log("Dialog G0 model loaded ");
             contextView.GetComponent<Scripts.Common.dialog.G0ContextView>().activateBackground(dialogsModel.Background);
         }
@@ -62,7 +59,7 @@ namespace Common.dialog.model
             int sequenceLoc = dialogsModel.DialogSequences.IndexOf(sequence);
             if (sequenceLoc < dialogsModel.DialogSequences.Count - 1)
             {
-                return dialogsModel.DialogSequences[sequenceLoc + 1];
+                return dialogsModel.GetDialog(dialogsModel.DialogSequences[sequenceLoc + 1].Id);
             }
             return null;
         }

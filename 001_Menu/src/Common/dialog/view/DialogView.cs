@@ -150,6 +150,7 @@ namespace Common.dialog.view
 			{
 				gameObject.AddComponent<DelayAnimation>();
 			}
+			base.Awake();
 		}
 
 		private bool mustClose = false;
@@ -945,9 +946,7 @@ namespace Common.dialog.view
 			}
 			if (currentAction.SpriteLocation != null)
 			{
-				// The coroutine is called without StartCoroutine, so the character change does not
-				// run here.
-				_changeCharacter(currentAction);
+				StartCoroutine(_changeCharacter(currentAction));
 			}
 		}
 

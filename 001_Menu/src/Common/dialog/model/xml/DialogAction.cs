@@ -33,8 +33,8 @@ namespace Common.dialog.model.xml
         // switchmusic
         public string MusicToLaunch;
         //SwitchSound
-        public int Channel;
-        public float FadeTime;
+        public int? Channel;
+        public float? FadeTime;
         public string Mute;
         public string SoundToLaunch;
 
