@@ -57,7 +57,16 @@ namespace Example
 
 		private static void G0Scene()
 		{
-			CameraObject("G0Camera");
+			GameObject camera = CameraObject("G0Camera");
+			camera.AddComponent<CanvasGroup>();
+			GameObject canvas = Child(camera, "MainCanvas");
+			canvas.tag = "MainCanvas";
+			canvas.AddComponent<Canvas>();
+			canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
+			canvas.AddComponent<Animator>().enabled = false;
+			GameObject backgrounds = Child(canvas, "Backgrounds");
+			Child(backgrounds, "Laboratoire").AddComponent<Image>();
+			camera.AddComponent<Scripts.Common.dialog.G0ContextView>().Backgrounds = backgrounds.transform;
 		}
 
 		private static void G1Scene()

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 
-using Common.hellInput;
-using Common.managers;
 using System.Xml.Serialization;
 using Common.dialog.model.xml;
 using strange.extensions.injector.api;
@@ -10,7 +8,6 @@ using Menu.model;
 using Common.signals;
 using Common.mousetracking;
 using Common.dialog.signal;
-using Common.util;
 
 namespace Common.dialog.view
 {
