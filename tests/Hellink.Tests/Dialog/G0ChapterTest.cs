@@ -1,0 +1,104 @@
+using System.Linq;
+using Common.dialog.view;
+using Menu.constant;
+using Menu.model;
+using Menu.view.go;
+using Menu.view.go.soundbutton;
+using Scripts.Common.dialog;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandIn;
+using Xunit;
+
+namespace Hellink.Tests.Dialog
+{
+	public class G0ChapterTest : GameTest
+	{
+		[Fact]
+		public void ChapterZeroFromTheMenuPlaysItsSequencesByClicksAndSpaceThenWinsTheGame()
+		{
+			BootToMenu();
+			RunChapterButton run = Add<RunChapterButton>(HellinkCameras.MenuContextView);
+			run.ChapterId = 0;
+			Click(run);
+			DialogView view = AddDialog(out Image portal);
+
+			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
+			Assert.Contains(Recorded.Animations, a => a.Animator.gameObject == view.CharacterOne.gameObject && a.Request == "Play:Altheia_Arrivee");
+			Assert.Equal("Archiviste", view.CharacterTwo.sprite.name);
+			float pauseStart = Time.time;
+			Say(view, "Une secousse ? Les archives perdent leur sens.", true);
+			Assert.True(Time.time - pauseStart >= 0.5f);
+			Say(view, "Il faut retrouver les mots qui comptent.", true);
+			RunUntil(() => view.DialogText.text == "Touche le portail pour entrer dans les archives.");
+			Assert.False(view.CharacterTwo.gameObject.activeSelf);
+			Click(view.Dialog_Image);
+			Frames(5);
+			Assert.False(view.NextButton.gameObject.activeSelf);
+			ClickAt(portal);
+			Say(view, "Allons-y, le premier chapitre commence.");
+			Assert.Subset(Recorded.Sounds.Select(s => s.Clip.name).ToList().ToHashSet(), new[] { "G0_Prologue", "G0_MES_Choc", "Menu_Retour" }.ToHashSet());
+
+			Animator canvasAnimator = GameObject.FindGameObjectWithTag("MainCanvas").GetComponent<Animator>();
+			RunUntil(() => canvasAnimator.enabled);
+			Assert.Equal(MenuStateEnum.InGame, HellinkCameras.State);
+			view._endAfterAltheiaAnim();
+			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
+			Assert.Equal(-1, MainModel.CurrentChapterId);
+			Assert.Null(Object.FindObjectOfType<G0ContextView>());
+		}
+
+		/// <summary>
+		/// Waits for the G0 scene, then adds the dialog player and a portal to click, as the scene
+		/// holds them.
+		/// </summary>
+		internal static DialogView AddDialog(out Image portal)
+		{
+			RunUntil(() => Object.FindObjectOfType<G0ContextView>() != null);
+			GameObject canvas = GameObject.FindGameObjectWithTag("MainCanvas");
+			portal = Add<Image>(canvas, "Portail");
+			portal.rectTransform.sizeDelta = new Vector2(200, 100);
+			portal.gameObject.AddComponent<ReturnSoundButton>();
+			return DialogScene.Add(canvas);
+		}
+
+		/// <summary>
+		/// Waits for the line and the end of a character change (clicks wait for it), reveals the
+		/// line whole by a first click (or Space), then moves on.
+		/// </summary>
+		internal static void Say(DialogView view, string line, bool space = false)
+		{
+			RunUntil(() => view.DialogText.text == line && view.CharacterTwo.color.a >= 1);
+			Frames();
+			Next(view, space);
+			RunUntil(() => view.NextButton.gameObject.activeSelf, 5);
+			Next(view, space);
+		}
+
+		private static void Next(DialogView view, bool space)
+		{
+			if (!space)
+			{
+				Click(view.Dialog_Image);
+				return;
+			}
+			InputState.PressKey(KeyCode.Space);
+			Frames();
+			InputState.ReleaseKey(KeyCode.Space);
+		}
+
+		/// <summary>
+		/// Presses and releases the left button over the middle of the target.
+		/// </summary>
+		private static void ClickAt(Graphic target)
+		{
+			Vector3[] corners = new Vector3[4];
+			target.rectTransform.GetWorldCorners(corners);
+			InputState.MousePosition = (corners[0] + corners[2]) / 2;
+			InputState.PressMouseButton(0);
+			Frames();
+			InputState.ReleaseMouseButton(0);
+			Frames();
+		}
+	}
+}
