@@ -1,10 +1,18 @@
+using System.Collections.Generic;
 using System.Linq;
+using Common.dialog;
+using Common.dialog.model.xml;
+using Common.dialog.signal;
 using Common.dialog.view;
 using Menu.constant;
 using Menu.model;
 using Menu.view.go;
 using Menu.view.go.soundbutton;
 using Scripts.Common.dialog;
+using strange.extensions.command.impl;
+using strange.extensions.context.impl;
+using strange.extensions.injector.api;
+using UnityEngine.SceneManagement;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -12,7 +20,7 @@ using Xunit;
 
 namespace Hellink.Tests.Dialog
 {
-	public class G0ChapterTest : GameTest
+	public class DialogTest : GameTest
 	{
 		[Fact]
 		public void ChapterZeroFromTheMenuPlaysItsSequencesByClicksAndSpaceThenWinsTheGame()
@@ -27,8 +35,9 @@ namespace Hellink.Tests.Dialog
 			Assert.Contains(Recorded.Animations, a => a.Animator.gameObject == view.CharacterOne.gameObject && a.Request == "Play:Altheia_Arrivee");
 			Assert.Equal("Archiviste", view.CharacterTwo.sprite.name);
 			float pauseStart = Time.time;
-			Say(view, "Une secousse ? Les archives perdent leur sens.", true);
+			RunUntil(() => view.DialogText.text == "Une secousse ? Les archives perdent leur sens.");
 			Assert.True(Time.time - pauseStart >= 0.5f);
+			Say(view, "Une secousse ? Les archives perdent leur sens.", true);
 			Say(view, "Il faut retrouver les mots qui comptent.", true);
 			RunUntil(() => view.DialogText.text == "Touche le portail pour entrer dans les archives.");
 			Assert.False(view.CharacterTwo.gameObject.activeSelf);
@@ -37,7 +46,7 @@ namespace Hellink.Tests.Dialog
 			Assert.False(view.NextButton.gameObject.activeSelf);
 			ClickAt(portal);
 			Say(view, "Allons-y, le premier chapitre commence.");
-			Assert.Subset(Recorded.Sounds.Select(s => s.Clip.name).ToList().ToHashSet(), new[] { "G0_Prologue", "G0_MES_Choc", "Menu_Retour" }.ToHashSet());
+			Assert.Subset(Recorded.Sounds.Select(s => s.Clip.name).ToHashSet(), new[] { "G0_Prologue", "G0_MES_Choc", "Menu_Retour" }.ToHashSet());
 
 			Animator canvasAnimator = GameObject.FindGameObjectWithTag("MainCanvas").GetComponent<Animator>();
 			RunUntil(() => canvasAnimator.enabled);
@@ -48,11 +57,70 @@ namespace Hellink.Tests.Dialog
 			Assert.Null(Object.FindObjectOfType<G0ContextView>());
 		}
 
+		[Fact]
+		public void AGameDialogResumesItsCallerWhenItEndsAndADisplayedOneNeedsNoCaller()
+		{
+			GameObject camera = Example.Start.CameraObject("GameCamera");
+			GameObject canvas = Add<Canvas>(camera, "MainCanvas").gameObject;
+			canvas.AddComponent<CanvasScaler>();
+			IInjectionBinder injector = ((MVCSContext)camera.AddComponent<GameContextView>().context).injectionBinder;
+			DialogView view = DialogScene.Add(canvas);
+			DialogsModel dialogs = DialogsModel.Load("G0-dialog");
+			List<bool> resumed = new List<bool>();
+			int ended = 0;
+			injector.GetInstance<DialogEndedSignal>().AddListener(() => ended++);
+
+			injector.GetInstance<ControlDialogSignal>().Dispatch(null, resumed.Add, new Command());
+			injector.GetInstance<ControlDialogSignal>().Dispatch(dialogs.GetDialog(0), resumed.Add, new Command());
+			RunUntil(() => view.DialogText.text != "");
+			Assert.Equal(new[] { false }, resumed);
+			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
+			Assert.Equal(new[] { false, true }, resumed);
+			Assert.Equal(1, ended);
+			Assert.False(DialogView.IsRunning);
+			Frames(30); // the box closes
+
+			injector.GetInstance<DisplayDialogSignal>().Dispatch(dialogs.GetDialog(0));
+			Assert.True(DialogView.IsRunning);
+			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
+			Assert.Equal(new[] { false, true }, resumed);
+			Assert.Equal(2, ended);
+		}
+
+		[Fact]
+		public void TheG0SceneAloneLoadsItsDialogByNameAndChainsItsSequences()
+		{
+			Example.Start.RegisterScenes();
+			SceneManager.LoadSceneAsync(2, LoadSceneMode.Single);
+			DialogView view = AddDialog(out Image portal);
+			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
+			Assert.True(GameObject.Find("Laboratoire").activeSelf);
+
+			// The second sequence changes its speaker's look: clicks wait for the change.
+			RunUntil(() => view.DialogText.text == "Une secousse ? Les archives perdent leur sens.");
+			Assert.True(view.CharacterTwo.color.a < 1);
+			Click(view.Dialog_Image);
+			Frames(5);
+			Assert.False(view.NextButton.gameObject.activeSelf);
+			Say(view, "Une secousse ? Les archives perdent leur sens.");
+		}
+
+		/// <summary>
+		/// A game's context view with only the dialog player's bindings.
+		/// </summary>
+		private class GameContextView : ContextView
+		{
+			void Awake()
+			{
+				context = new DialogContext(this);
+			}
+		}
+
 		/// <summary>
 		/// Waits for the G0 scene, then adds the dialog player and a portal to click, as the scene
 		/// holds them.
 		/// </summary>
-		internal static DialogView AddDialog(out Image portal)
+		private static DialogView AddDialog(out Image portal)
 		{
 			RunUntil(() => Object.FindObjectOfType<G0ContextView>() != null);
 			GameObject canvas = GameObject.FindGameObjectWithTag("MainCanvas");
@@ -66,7 +134,7 @@ namespace Hellink.Tests.Dialog
 		/// Waits for the line and the end of a character change (clicks wait for it), reveals the
 		/// line whole by a first click (or Space), then moves on.
 		/// </summary>
-		internal static void Say(DialogView view, string line, bool space = false)
+		private static void Say(DialogView view, string line, bool space = false)
 		{
 			RunUntil(() => view.DialogText.text == line && view.CharacterTwo.color.a >= 1);
 			Frames();
