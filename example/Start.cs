@@ -64,7 +64,14 @@ namespace Example
 
 		private static void G2Scene()
 		{
-			CameraObject("G2Camera");
+			GameObject camera = CameraObject("G2Camera");
+			camera.AddComponent<CanvasGroup>();
+			GameObject contextView = Child(camera, "G2ContextView");
+			contextView.AddComponent<G2.Hellink.G2ContextView>();
+			contextView.AddComponent<DelayAnimation>();
+			GameObject canvas = Child(contextView, "MainCanvas");
+			canvas.tag = "MainCanvas";
+			canvas.AddComponent<Canvas>();
 		}
 
 		private static void G1TutoScene()

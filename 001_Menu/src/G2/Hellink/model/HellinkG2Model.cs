@@ -219,6 +219,7 @@ namespace G2.Hellink.model
             {
                 Debug.Log("Binder " + binder.Keyword + " has not been found before");
                 foundBinders.Add(binder);
+                if (!binder.IsCritical) _achievements.CurrentNonCriticalBinders++;
             }
             else
             {
@@ -358,7 +359,7 @@ namespace G2.Hellink.model
             }
         }
         /// <summary>
-        /// Read-only, and nothing here ever raises it above zero.
+        /// Read-only; AddFoundBinder raises it for each new non-critical binder.
         /// </summary>
         public int TotalNonCriticalBinders
         {

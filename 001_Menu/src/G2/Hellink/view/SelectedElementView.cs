@@ -50,9 +50,9 @@ namespace G2.Hellink.view
         {
             set
             {
-                gameObject.SetActive(value);
                 if(value)
                     {
+                        gameObject.SetActive(true);
                         GetComponent<Animator>().enabled = true;
                         GameObject asset = Resources.Load<GameObject>("Feedbacks/SelectionG2_Particles");
                         if(asset != null)

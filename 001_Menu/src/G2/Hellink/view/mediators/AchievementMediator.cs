@@ -11,7 +11,6 @@ using G2.Hellink.model;
 using G2.Hellink.view.go;
 using G2.Hellink.signals.controller;
 using G2.Hellink.signals.mediation;
-using G2.Hellink.constants.xml;
 
 namespace G2.Hellink.view.mediators
 {

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace G2.Hellink.signals.mediation
+{
+    /// <summary>
+    /// Dispatched without arguments when a critical binder is found.
+    /// </summary>
+    public class InconsistencyFoundSignal : Signal
+    {
+    }
+}
