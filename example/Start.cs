@@ -78,12 +78,12 @@ namespace Example
 		{
 			GameObject camera = CameraObject("G2Camera");
 			camera.AddComponent<CanvasGroup>();
-			GameObject contextView = Child(camera, "G2ContextView");
-			contextView.AddComponent<G2.Hellink.G2ContextView>();
-			contextView.AddComponent<DelayAnimation>();
-			GameObject canvas = Child(contextView, "MainCanvas");
+			camera.AddComponent<DelayAnimation>();
+			GameObject canvas = Child(camera, "MainCanvas");
 			canvas.tag = "MainCanvas";
 			canvas.AddComponent<Canvas>();
+			canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
+			camera.AddComponent<G2.Hellink.G2ContextView>();
 		}
 
 		private static void G1TutoScene()

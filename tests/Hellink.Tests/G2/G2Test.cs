@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using Common.dialog.view;
 using Example;
 using G2.Hellink;
+using Hellink.Tests.Dialog;
 using G2.Hellink.model;
 using G2.Hellink.view;
 using G2.Hellink.view.go;
@@ -72,9 +73,14 @@ namespace Hellink.Tests
 		protected void EndDialog()
 		{
 			RunUntil(() => DialogView.IsRunning);
+			int frame = 0;
 			RunUntil(() =>
 			{
-				Click(Dialog.NextButton);
+				// A click while the line shows only reveals it whole: the next one moves on.
+				if (frame++ % 10 == 0)
+				{
+					Click(Dialog.Dialog_Image);
+				}
 				return !DialogView.IsRunning;
 			});
 			Frames(30);
