@@ -3,10 +3,10 @@ using System.Text.RegularExpressions;
 using Common.dialog.view;
 using Example;
 using G2.Hellink;
-using Hellink.Tests.Dialog;
 using G2.Hellink.model;
 using G2.Hellink.view;
 using G2.Hellink.view.go;
+using Hellink.Tests.Dialog;
 using Menu.model;
 using Menu.view.go;
 using strange.extensions.context.impl;
@@ -86,6 +86,9 @@ namespace Hellink.Tests
 			Frames(30);
 		}
 
+		/// <summary>
+		/// Clicks the word in the article, then waits for the query, which opens 0.6 s later.
+		/// </summary>
 		protected void ClickKeyword(string word)
 		{
 			TextMeshProUGUI tmp = Article.GetComponent<TextMeshProUGUI>();
