@@ -22,7 +22,27 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+
+		/// <summary>
+		/// Calls the method on every MonoBehaviour of this object (and of its parents, upwards).
+		/// </summary>
+		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Send(methodName, options, false);
+		public void SendMessageUpwards(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Send(methodName, options, true);
+
+		void Send(string methodName, SendMessageOptions options, bool upwards)
+		{
+			bool received = false;
+			for (Transform t = transform; t != null; t = upwards ? t.parent : null)
+				foreach (var c in t.gameObject.GetComponents<MonoBehaviour>())
+				{
+					var method = Engine.FindMessage(c.GetType(), methodName);
+					if (method != null) { received = true; method.Invoke(c, null); }
+				}
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
 	}
+
+	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Behaviour : Component
 	{
