@@ -76,7 +76,14 @@ namespace Example
 
 		private static void G2Scene()
 		{
-			CameraObject("G2Camera");
+			GameObject camera = CameraObject("G2Camera");
+			camera.AddComponent<CanvasGroup>();
+			camera.AddComponent<DelayAnimation>();
+			GameObject canvas = Child(camera, "MainCanvas");
+			canvas.tag = "MainCanvas";
+			canvas.AddComponent<Canvas>();
+			canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
+			camera.AddComponent<G2.Hellink.G2ContextView>();
 		}
 
 		private static void G1TutoScene()
