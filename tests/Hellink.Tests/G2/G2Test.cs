@@ -67,8 +67,8 @@ namespace Hellink.Tests
 		}
 
 		/// <summary>
-		/// Waits for the next dialog and plays it to its end, clicking as a player does, then lets
-		/// its panel close.
+		/// Waits for the next dialog and plays it, and those chained to it, to their end, clicking as
+		/// a player does, then lets the panel close.
 		/// </summary>
 		protected void EndDialog()
 		{
@@ -118,7 +118,6 @@ namespace Hellink.Tests
 		{
 			ClickKeyword("un expert");
 			ChooseSubRule(0, 0);
-			EndDialog();
 			EndDialog();
 		}
 

@@ -887,7 +887,7 @@ namespace Common.dialog.view
 				{
 					desaturateCharacter(CharacterFour, true, HellinkCharFour);
 				}
-				StartCoroutine(this.OpenCloseDialog(true, false));
+				_openCloseCoroutine = StartCoroutine(this.OpenCloseDialog(true, false));
 				if (DialogPanel != null && DialogPanel.GetComponent<Animator>() != null)
 				{
 					DialogPanel.GetComponent<Animator>().SetTrigger("Close");

@@ -151,7 +151,7 @@ namespace G2.Hellink.command
             if (!binder.IsCritical || !model.CurrentSource.AllCriticalBindersFound()) return;
 
             sourceDefeatedSignal.Dispatch();
-            nextDialog(getDialog(model.CurrentSource.WinDialogId), afterSourceDefeated);
+            controlDialogSignal.Dispatch(getDialog(model.CurrentSource.WinDialogId), new ResumeExecutionAfterDialog(afterSourceDefeated), this);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace G2.Hellink.command
         {
             if (model.Sources.TrueForAll(source => source.AllCriticalBindersFound()))
             {
-                nextDialog(model.GetFinalWinDialog(), win);
+                controlDialogSignal.Dispatch(model.GetFinalWinDialog(), new ResumeExecutionAfterDialog(win), this);
             }
             else if (model.NextSource != null && !model.VisitedSources.Contains(model.NextSource))
             {
@@ -201,14 +201,6 @@ namespace G2.Hellink.command
 
             HA.I.HellinkClickOnHint((int)hinted.Id);
             controlDialogSignal.Dispatch(getDialog(hinted.HintDialogId), delegate { }, this);
-        }
-
-        /// <summary>
-        /// A dialog that follows another waits for the panel of the one that ended to close.
-        /// </summary>
-        private void nextDialog(DialogSequence sequence, ResumeExecutionAfterDialog resume)
-        {
-            DelayAnimation.Instance.Wait(() => controlDialogSignal.Dispatch(sequence, resume, this), 1f);
         }
 
         /// <summary>
