@@ -114,11 +114,14 @@ namespace Example
 			bar.AddComponent<Slider>();
 			UiChild(bar, "Mask").AddComponent<Image>();
 			UiChild(bar, "Overlay").AddComponent<Image>();
+			TutorialComboBarView comboBar = bar.AddComponent<TutorialComboBarView>();
 			UiChild(canvas, game + "TutoNext").AddComponent<Button>();
-			T controller = camera.AddComponent<T>();
+			GameObject winCanvas = UiChild(canvas, game + "TutoWinCanvas");
+			// Last, so that it starts once the others have.
+			T controller = Child(camera, game + "TutorialController").AddComponent<T>();
 			controller.ArticleContent = article.AddComponent<TutorialArticleContent>();
-			controller.ComboBar = bar.AddComponent<TutorialComboBarView>();
-			return UiChild(canvas, game + "TutoWinCanvas");
+			controller.ComboBar = comboBar;
+			return winCanvas;
 		}
 
 		public static GameObject CameraObject(string name)
