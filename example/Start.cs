@@ -59,7 +59,14 @@ namespace Example
 
 		private static void G1Scene()
 		{
-			CameraObject("G1Camera");
+			GameObject camera = CameraObject("G1Camera");
+			camera.AddComponent<CanvasGroup>();
+			camera.AddComponent<G1.Hellink.G1ContextView>();
+			GameObject canvas = Child(camera, "MainCanvas");
+			canvas.tag = "MainCanvas";
+			canvas.AddComponent<Canvas>();
+			canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
+			canvas.AddComponent<DelayAnimation>();
 		}
 
 		private static void G2Scene()

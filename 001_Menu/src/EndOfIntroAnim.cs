@@ -1,4 +1,4 @@
-using G1.Calvoto.signals.mediation;
+using G1.Hellink.signals.mediation;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using Common.dialog.command;
+using Common.dialog.model.xml;
 using Common.dialog.signal;
 using G1.Hellink.model;
 using G1.Hellink.signals.mediation;
@@ -62,9 +63,10 @@ namespace G1.Hellink.command
                 return;
             }
             
-            // Assumes every article has a presentation dialog; an id of -1 is cast to uint and is
-            // not checked here.
-            if (model.GetDialogSequence((uint)article.PresentationDialogId).Interrupt)
+            // An article with no presentation dialog (-1) gets a null sequence, which the dialog
+            // command resumes from at once.
+            DialogSequence dialog = article.PresentationDialogId <= -1 ? null : model.GetDialogSequence((uint)article.PresentationDialogId);
+            if (dialog != null && dialog.Interrupt)
             {
                 pauseComboBarSignal.Dispatch(true);
                 hasInterrupted = true;
@@ -80,8 +82,7 @@ namespace G1.Hellink.command
             _articleFilled = true;
             fillArticleSignal.Dispatch(article, false);
 
-            controlDialogSignal.Dispatch(model.GetDialogSequence((uint)article.PresentationDialogId), 
-                new ResumeExecutionAfterDialog(finalizeExecution), this);
+            controlDialogSignal.Dispatch(dialog, new ResumeExecutionAfterDialog(finalizeExecution), this);
         }
 
         private void finalizeExecution(bool hasDialog)

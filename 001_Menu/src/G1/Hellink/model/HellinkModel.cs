@@ -176,14 +176,14 @@ namespace G1.Hellink.model
         public HellinkArticle CurrentArticle { get; set; }
 
         /// <summary>
-        /// Success is only decided by word and not by complexity here; the first keyword whose
-        /// words match the link text wins and the method returns.
+        /// Success needs the word and an accepted complexity; the first keyword matching both
+        /// wins and the method returns.
         /// </summary>
         public void KeywordCheck()
         {
             foreach (Keyword keyword in level.Keywords)
             {
-                if (keyword.HasWord(CurrentSelectedKeyword.GetLinkText()))
+                if (keyword.HasWord(CurrentSelectedKeyword.GetLinkText()) && keyword.isComplexityOk(CurrentSelectedComplexity))
                 {
                     panelSignal.Dispatch(new Vector3(), "CloseSuccess");
 
