@@ -65,7 +65,7 @@ namespace Example
 			GameObject camera = CameraObject("G1Camera");
 			camera.AddComponent<CanvasGroup>();
 			camera.AddComponent<G1.Hellink.G1ContextView>();
-			GameObject canvas = Child(camera, "MainCanvas");
+			GameObject canvas = UiChild(camera, "MainCanvas");
 			canvas.tag = "MainCanvas";
 			canvas.AddComponent<Canvas>();
 			canvas.AddComponent<CanvasScaler>().referenceResolution = new Vector2(1920, 1080);
