@@ -11,7 +11,7 @@ namespace G1.Hellink.view.graph
         public static void SetPosition(this RectTransform rect, Vector2 position, CoordinateSystem system)
         {
             Vector2 parentSize = ((RectTransform)rect.parent).rect.size;
-            Vector2 anchor = Vector2.Scale(Vector2.Lerp(rect.anchorMin, rect.anchorMax, rect.pivot), parentSize);
+            Vector2 anchor = Vector2.Scale(rect.anchorMin + Vector2.Scale(rect.anchorMax - rect.anchorMin, rect.pivot), parentSize);
             rect.anchoredPosition = position + Vector2.Scale(rect.pivot, rect.rect.size) - anchor;
         }
     }
