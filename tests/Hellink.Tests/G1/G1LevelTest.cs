@@ -1,5 +1,6 @@
-using System.Linq;
+using Common.dialog.view;
 using G1.Hellink;
+using G1.Hellink.view.graph;
 using Menu.constant;
 using Menu.model;
 using TMPro;
@@ -42,11 +43,11 @@ namespace Hellink.Tests.G1
 			Assert.Equal("Comment tourne une éolienne", Title.TitleText.text);
 			Click(Graph.GetNode(0));
 			NextArticle("L'énergie au quotidien");
-			Assert.True(Graph.GetNode(0).GetComponent<global::G1.Hellink.view.graph.NodeProperties>().SelectedImage.gameObject.activeSelf);
-			Assert.False(Graph.GetNode(1).GetComponent<global::G1.Hellink.view.graph.NodeProperties>().SelectedImage.gameObject.activeSelf);
+			Assert.True(Graph.GetNode(0).GetComponent<NodeProperties>().SelectedImage.gameObject.activeSelf);
+			Assert.False(Graph.GetNode(1).GetComponent<NodeProperties>().SelectedImage.gameObject.activeSelf);
 			Click(Graph.GetNode(1));
 			NextArticle("Comment tourne une éolienne");
-			Assert.False(Common.dialog.view.DialogView.IsRunning);
+			Assert.False(DialogView.IsRunning);
 		}
 
 		[Fact]
