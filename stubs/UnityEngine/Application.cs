@@ -68,9 +68,11 @@ namespace UnityEngine
 				return Enum.TryParse(n, out SystemLanguage l) ? l : SystemLanguage.Unknown;
 			}
 		}
-		/// <summary>A real check: reachable when any network interface other than loopback is up.</summary>
+		/// <summary>The setting UNITY_INTERNET_REACHABILITY (a NetworkReachability name) when set, else a real
+		/// check: reachable when any network interface other than loopback is up.</summary>
 		public static NetworkReachability internetReachability =>
-			NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up
+			Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_INTERNET_REACHABILITY"), out NetworkReachability set) ? set
+			: NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up
 				&& n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
 				? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 		/// <summary>Sends OnApplicationQuit to every live MonoBehaviour and stops Engine.Run.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Misalia.Xapi;
 using UnityEngine;
@@ -58,6 +59,14 @@ namespace Hellink.Tests.Xapi
 			WaitFor(() => Manager.listStatements.Count == 0, 0.5f);
 			WaitFor(() => Time.time > 12, 0.5f);
 			Assert.Empty(Lrs.Batches);
+
+			// Offline, the statements wait in the queue.
+			XAPIConfig.DEBUG_MODE = false;
+			Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "NotReachable");
+			Manager.AddStatementToWaitingList(Played("offline"));
+			WaitFor(() => Time.time > 18, 0.5f);
+			Assert.Empty(Lrs.Batches);
+			Assert.Single(Manager.listStatements);
 		}
 	}
 }

@@ -20,6 +20,7 @@ namespace Hellink.Tests.Xapi
 		protected XapiTest()
 		{
 			XAPIConfig.DEBUG_MODE = false;
+			Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "ReachableViaLocalAreaNetwork");
 			Lrs = new LrsServer(LrsServer.FreePort(), Path.Combine(DataPath, "lrs.jsonl"));
 			Lrs.Start();
 		}
@@ -27,6 +28,7 @@ namespace Hellink.Tests.Xapi
 		public new void Dispose()
 		{
 			Lrs.Stop();
+			Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null);
 			base.Dispose();
 		}
 
