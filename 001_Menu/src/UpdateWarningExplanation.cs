@@ -1,14 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Tells the player that a newer version of the game is out, on a panel the menu holds.
+/// Tells the player that a newer version of the game is out, with the panels held under it.
 /// </summary>
 public class UpdateWarningExplanation : Singleton<UpdateWarningExplanation>
 {
-	public GameObject UpdatePanel;
-
 	public void ShowUpdateAvailable()
 	{
-		UpdatePanel.SetActive(true);
+		foreach (Transform panel in transform)
+		{
+			panel.gameObject.SetActive(true);
+		}
 	}
 }

@@ -295,15 +295,15 @@ namespace Hellink.Tests.Menu
 		public void ANewerVersionOnThePortalIsAnnounced()
 		{
 			MenuScreenView screen = Screen(ScreenType.Null);
-			UpdateWarningExplanation.Instance.UpdatePanel = Add<RectTransform>(ContextView).gameObject;
-			UpdateWarningExplanation.Instance.UpdatePanel.SetActive(false);
+			GameObject panel = Add<RectTransform>(View<UpdateWarningExplanation>().gameObject).gameObject;
+			panel.SetActive(false);
 
 			screen.CheckUpdateAvailableResult();
-			Assert.False(UpdateWarningExplanation.Instance.UpdatePanel.activeSelf);
+			Assert.False(panel.activeSelf);
 
 			UpdateChecker.Instance.lastVersionOnPortail = "99.0";
 			screen.CheckUpdateAvailableResult();
-			Assert.True(UpdateWarningExplanation.Instance.UpdatePanel.activeSelf);
+			Assert.True(panel.activeSelf);
 		}
 
 		[Fact]
