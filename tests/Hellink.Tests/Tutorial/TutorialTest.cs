@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using Common.tutorial.xml;
 using System.Text.RegularExpressions;
 using Common.tutorial;
 using Menu.constant;
@@ -21,16 +23,16 @@ namespace Hellink.Tests.Tutorial
 		[Fact]
 		public void TheG1TutorialRunsToItsEnd()
 		{
-			Play(TutorialScreenType.G1, "G1", "enquête", "presse");
+			Play(TutorialScreenType.G1, "G1", "enquête", "presse", () => G1TutorialController.actions);
 		}
 
 		[Fact]
 		public void TheG2TutorialRunsToItsEnd()
 		{
-			Play(TutorialScreenType.G2, "G2", "source", "auteur");
+			Play(TutorialScreenType.G2, "G2", "source", "auteur", () => G2TutorialController.actions);
 		}
 
-		private static void Play(TutorialScreenType type, string game, string keyword, string rightClickKeyword)
+		private static void Play(TutorialScreenType type, string game, string keyword, string rightClickKeyword, Func<ActionList> actions)
 		{
 			BootToMenu();
 			RunTutorialButton button = Add<RunTutorialButton>(HellinkCameras.MenuContextView);
@@ -61,8 +63,8 @@ namespace Hellink.Tests.Tutorial
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
 			Assert.Contains(Recorded.Sounds, sound => sound.Clip.name.EndsWith("Reussite_" + (game == "G1" ? "BonnePrecision" : "Incoherence_part1")));
 			Assert.Null(GameObject.Find(game + "TutoCamera"));
-			Assert.Null(G1TutorialController.actions);
-			Assert.Null(G2TutorialController.actions);
+			Frames();
+			Assert.Null(actions());
 			Assert.Equal(-1, MainModel.TutoSceneId);
 		}
 

@@ -74,8 +74,16 @@ namespace Common.tutorial
 
 		private void _end()
 		{
-			Actions = null;
 			model.WinGame();
+		}
+
+		/// <summary>
+		/// Once the tutorial scene is gone, no list of this tutorial is running.
+		/// </summary>
+		protected override void OnDestroy()
+		{
+			base.OnDestroy();
+			Actions = null;
 		}
 	}
 }
