@@ -255,6 +255,7 @@ namespace Misalia.Xapi
                             Debug.Log("Différences dans les lost statements, delete des lost statements... :c");
                             Debug.Log(PlayerPrefs.GetString(PLAYERPREF_LA_LOST_STATEMENT_HASH_KEY));
                             Debug.Log(XAPITools.Encrypt(json));
+                            return;
                         }
                         else
                         {

@@ -53,5 +53,28 @@ namespace Hellink.Tests.Xapi
 			Assert.Empty(Manager.listStatements);
 			Assert.False(File.Exists(QueueFile));
 		}
+
+		[Fact]
+		public void ATamperedLostStatementFileIsDroppedAndSendingGoesOn()
+		{
+			string lostFile = Path.Combine(StatementManager.DATAPATH, "LostST.dat");
+			StartXapi();
+			Manager.maxNbWaitingStatementsToSend = 1;
+			Manager.AddStatementToWaitingList(Played("kept"));
+			Manager.AddStatementToWaitingList(Played("dropped"));
+			UnityEngine.Application.Quit();
+			using (BinaryWriter writer = new BinaryWriter(File.Create(lostFile)))
+			{
+				writer.Write("{\"forged\":true}");
+			}
+
+			Restart();
+			XAPIConfig.SetUserEULA(true);
+			WaitFor(() => Lrs.Batches.Count == 1 && Manager.listStatements.Count == 0, 0.5f);
+			Manager.AddStatementToWaitingList(Played("next"));
+			WaitFor(() => Lrs.Batches.Count == 2, 0.5f);
+
+			Assert.Equal(new[] { "kept", "next" }, Lrs.Statements.Select(s => (string)s["actor"]["name"]));
+		}
 	}
 }
