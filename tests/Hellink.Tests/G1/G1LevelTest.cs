@@ -111,6 +111,9 @@ namespace Hellink.Tests.G1
 			Click(Win.continueButton);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
 			Assert.Equal(55000, MainModel.Config.MaxScoreG1);
+			AudioSource music = Recorded.Sounds.Find(s => s.Clip.name == "G1_Level").Source;
+			Frames(10);
+			Assert.True(music.mute || music.volume == 0);
 			Assert.Null(Object.FindObjectOfType<G1ContextView>());
 		}
 	}

@@ -172,6 +172,9 @@ namespace Hellink.Tests
 			Assert.Equal("Chapitre 2", WinCanvas.chapterNumber.text);
 			Assert.Matches("^0' [0-5][0-9]\"$", WinCanvas.timeText.text);
 			Assert.True(Achievement.Active);
+			Assert.True(Achievement.SprintOk.activeSelf);
+			Assert.True(Achievement.ErrorsOk.activeSelf);
+			Assert.False(Achievement.NonCriticalBindersFound.activeSelf);
 			float time = Model.TotalTime;
 
 			Click(WinCanvas.continueButton);

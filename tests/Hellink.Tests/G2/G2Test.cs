@@ -200,7 +200,13 @@ namespace Hellink.Tests
 				v.chapterNumber = Add<TextMeshProUGUI>(v.gameObject, "ChapterNumber");
 				v.GetComponent<Animator>().enabled = false;
 			}, typeof(Animator));
-			Achievement = View<AchievementView>(Canvas, v => v.CloseButton = Add<Button>(v.gameObject, "Close"));
+			Achievement = View<AchievementView>(Canvas, v =>
+			{
+				v.CloseButton = Add<Button>(v.gameObject, "Close");
+				v.SprintOk = Child(v, "SprintOk");
+				v.ErrorsOk = Child(v, "ErrorsOk");
+				v.NonCriticalBindersFound = Child(v, "NonCriticalBindersFound");
+			});
 		}
 
 		/// <summary>

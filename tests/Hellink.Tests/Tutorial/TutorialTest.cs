@@ -59,9 +59,13 @@ namespace Hellink.Tests.Tutorial
 			Assert.Null(Recorded.Sounds.FirstOrDefault(sound => sound.Clip.name.EndsWith("Reussite_" + (game == "G1" ? "BonnePrecision" : "Incoherence_part1"))));
 			ClickWord(article, rightClickKeyword, PointerEventData.InputButton.Right);
 
-			// The wait, the stopped animation, the sound and the win canvas, then back to the menu.
-			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
+			// The wait, the stopped animation, the sound and the win canvas, whose click leads back to the menu.
+			RunUntil(() => GameObject.Find(game + "TutoWinCanvas") != null);
 			Assert.Contains(Recorded.Sounds, sound => sound.Clip.name.EndsWith("Reussite_" + (game == "G1" ? "BonnePrecision" : "Incoherence_part1")));
+			Frames(30);
+			Assert.Equal(MenuStateEnum.InGame, HellinkCameras.State);
+			ClickOn(game + "TutoWinCanvas");
+			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
 			Assert.Null(GameObject.Find(game + "TutoCamera"));
 			Frames();
 			Assert.Null(actions());

@@ -22,7 +22,7 @@ namespace G1.Hellink.command
         {
             feedGraphSignal.Dispatch(model.GraphTemplate);
             questionLineSignal.Dispatch(model.QuestionLine);
-            Singleton<MusicManager>.Instance.LaunchMusic(model.MusicToLaunch(), 0, model.FadeInTime());
+            Singleton<MusicManager>.Instance.LaunchMusic(model.MusicToLaunch(), 1, model.FadeInTime());
         }
     }
 }

@@ -15,6 +15,10 @@ namespace G2.Hellink.view.go
 
         public Button CloseButton;
 
+        public GameObject SprintOk;
+        public GameObject ErrorsOk;
+        public GameObject NonCriticalBindersFound;
+
         protected override void Start()
         {
             if (CloseButton != null)
@@ -38,13 +42,15 @@ namespace G2.Hellink.view.go
         }
 
         /// <summary>
-        /// The setter accepts a value but does nothing with it.
+        /// Shows each earned achievement and hides the others.
         /// </summary>
         public AchievementModel Achievements
         {
             set
             {
-                
+                SprintOk.SetActive(value.SprintOk);
+                ErrorsOk.SetActive(value.ErrorsOk);
+                NonCriticalBindersFound.SetActive(value.NonCriticalBindersFound);
             }
         }
         
