@@ -36,6 +36,9 @@ namespace UnityStandIn
 		/// <summary>Registers a scene: build() creates its root objects when it loads.</summary>
 		public static void RegisterScene(int buildIndex, string name, Action build) => registered[buildIndex] = (name, build);
 
+		/// <summary>Adds code that runs at each load of the registered scene, after the code it was registered with.</summary>
+		public static void AddToScene(int buildIndex, Action build) => registered[buildIndex] = (registered[buildIndex].name, registered[buildIndex].build + build);
+
 		static void ResetScenes()
 		{
 			registered.Clear(); scenes.Clear(); asyncLoads.Clear(); syncLoads.Clear();

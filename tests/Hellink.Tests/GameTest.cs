@@ -28,6 +28,11 @@ namespace Hellink.Tests
 		{
 			Directory.CreateDirectory(DataPath);
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
+			NewWorld();
+		}
+
+		private static void NewWorld()
+		{
 			Engine.Reset();
 			SetStatic(typeof(HellinkCameras), "_state", MenuStateEnum.Loading);
 			SetStatic(typeof(PreloaderView), "_loadingMenuOperation", null);
@@ -69,12 +74,28 @@ namespace Hellink.Tests
 		}
 
 		/// <summary>
-		/// Boots the game through its start and waits for the menu.
+		/// Boots the game through its start and waits for the menu. menuViews builds, inside the Menu
+		/// scene's load, the views that the scene holds under its context view.
 		/// </summary>
-		protected static void BootToMenu()
+		protected static void BootToMenu(Action<GameObject> menuViews = null)
 		{
 			Start.Boot();
+			if (menuViews != null)
+			{
+				Engine.AddToScene(Start.MenuSceneIndex, () => menuViews(GameObject.Find("MenuContextView")));
+			}
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
+		}
+
+		/// <summary>
+		/// Quits, then boots a fresh world on the same persistent data to the menu, as a player's
+		/// restart does.
+		/// </summary>
+		protected static void RestartToMenu(Action<GameObject> menuViews = null)
+		{
+			Application.Quit();
+			NewWorld();
+			BootToMenu(menuViews);
 		}
 
 		/// <summary>

@@ -22,14 +22,21 @@ namespace Hellink.Tests.Dialog
 {
 	public class DialogTest : GameTest
 	{
+		private DialogView view;
+		private Image portal;
+
 		[Fact]
 		public void ChapterZeroFromTheMenuPlaysItsSequencesByClicksAndSpaceThenWinsTheGame()
 		{
-			BootToMenu();
-			RunChapterButton run = Add<RunChapterButton>(HellinkCameras.MenuContextView);
-			run.ChapterId = 0;
+			RunChapterButton run = null;
+			BootToMenu(menu =>
+			{
+				run = Add<RunChapterButton>(menu);
+				run.ChapterId = 0;
+			});
+			HoldDialog();
 			Click(run);
-			DialogView view = AddDialog(out Image portal);
+			RunUntil(() => view != null);
 
 			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
 			Assert.Contains(Recorded.Animations, a => a.Animator.gameObject == view.CharacterOne.gameObject && a.Request == "Play:Altheia_Arrivee");
@@ -91,8 +98,9 @@ namespace Hellink.Tests.Dialog
 		public void TheG0SceneAloneLoadsItsDialogByNameAndChainsItsSequences()
 		{
 			Example.Start.RegisterScenes();
+			HoldDialog();
 			SceneManager.LoadSceneAsync(2, LoadSceneMode.Single);
-			DialogView view = AddDialog(out Image portal);
+			RunUntil(() => view != null);
 			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
 			Assert.True(GameObject.Find("Laboratoire").activeSelf);
 
@@ -117,17 +125,19 @@ namespace Hellink.Tests.Dialog
 		}
 
 		/// <summary>
-		/// Waits for the G0 scene, then adds the dialog player and a portal to click, as the scene
-		/// holds them.
+		/// Adds to the G0 scene's load the dialog player and a portal to click, as the scene holds
+		/// them.
 		/// </summary>
-		private static DialogView AddDialog(out Image portal)
+		private void HoldDialog()
 		{
-			RunUntil(() => Object.FindObjectOfType<G0ContextView>() != null);
-			GameObject canvas = GameObject.FindGameObjectWithTag("MainCanvas");
-			portal = Add<Image>(canvas, "Portail");
-			portal.rectTransform.sizeDelta = new Vector2(200, 100);
-			portal.gameObject.AddComponent<ReturnSoundButton>();
-			return DialogScene.Add(canvas);
+			Engine.AddToScene(2, () =>
+			{
+				GameObject canvas = GameObject.FindGameObjectWithTag("MainCanvas");
+				portal = Add<Image>(canvas, "Portail");
+				portal.rectTransform.sizeDelta = new Vector2(200, 100);
+				portal.gameObject.AddComponent<ReturnSoundButton>();
+				view = DialogScene.Add(canvas);
+			});
 		}
 
 		/// <summary>

@@ -35,25 +35,34 @@ namespace Hellink.Tests.G1
 		protected static IHellinkModel Model => ((MVCSContext)UnityEngine.Object.FindObjectOfType<G1ContextView>().context).injectionBinder.GetInstance<IHellinkModel>();
 
 		/// <summary>
-		/// Runs the G1 chapter from the menu, or loads the G1 scene alone; adds the views once the
-		/// scene is there and lets its context start.
+		/// Runs the G1 chapter from the menu, or loads the G1 scene alone, with the views built
+		/// inside the scene's load, and lets its context start.
 		/// </summary>
 		protected void StartLevel(bool fromMenu)
 		{
+			RunChapterButton run = null;
 			if (fromMenu)
 			{
-				BootToMenu();
-				RunChapterButton run = Add<RunChapterButton>(HellinkCameras.MenuContextView);
-				run.ChapterId = 1;
-				Click(run);
+				BootToMenu(menu =>
+				{
+					run = Add<RunChapterButton>(menu);
+					run.ChapterId = 1;
+				});
 			}
 			else
 			{
 				Example.Start.RegisterScenes();
+			}
+			Engine.AddToScene(3, () => AddViews(GameObject.FindGameObjectWithTag("MainCanvas")));
+			if (fromMenu)
+			{
+				Click(run);
+			}
+			else
+			{
 				SceneManager.LoadSceneAsync(3, LoadSceneMode.Single);
 			}
-			RunUntil(() => UnityEngine.Object.FindObjectOfType<G1ContextView>() != null);
-			AddViews(GameObject.FindGameObjectWithTag("MainCanvas"));
+			RunUntil(() => Article != null);
 			Frames();
 		}
 

@@ -30,6 +30,8 @@ namespace Hellink.Tests
 			Assert.Equal("L'Écho du soir", Article.ProviderText.text);
 			Assert.True(Sources.transform.Find("SourceIcon0").GetComponent<SourceIconPrefabBehaviour>().IsSelected);
 			Assert.Equal("Auteur", Rules[0].text.text);
+			Assert.Equal("L'auteur doit être nommé", SubRules[0].text.text);
+			Assert.Equal("Les chiffres doivent être sourcés", SubRules[4].text.text);
 			Assert.False(Rules[0].Active);
 			Assert.Equal("La ville a doublé sa population en un an !", Assertion.text.text);
 			Assert.Equal(Assertion.text.text, Adversary.text.text);

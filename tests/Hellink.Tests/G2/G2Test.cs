@@ -43,26 +43,34 @@ namespace Hellink.Tests
 		protected IG2Model Model => ((MVCSContext)Canvas.GetComponentInParent<G2ContextView>().context).injectionBinder.GetInstance<IG2Model>();
 
 		/// <summary>
-		/// Loads the G2 scene alone, or runs the menu's G2 chapter, builds the views once the
-		/// scene is there and lets the level start.
+		/// Loads the G2 scene alone, or runs the menu's G2 chapter, with the views built inside the
+		/// scene's load, and lets the level start.
 		/// </summary>
 		protected void StartLevel(bool fromMenu = false)
 		{
+			RunChapterButton button = null;
 			if (fromMenu)
 			{
-				BootToMenu();
-				RunChapterButton button = Add<RunChapterButton>(HellinkCameras.MenuContextView);
-				button.ChapterId = 2;
-				Click(button);
+				BootToMenu(menu =>
+				{
+					button = Add<RunChapterButton>(menu);
+					button.ChapterId = 2;
+				});
 			}
 			else
 			{
 				Start.RegisterScenes();
+			}
+			Engine.AddToScene(4, () => BuildViews(GameObject.FindGameObjectWithTag("MainCanvas")));
+			if (fromMenu)
+			{
+				Click(button);
+			}
+			else
+			{
 				SceneManager.LoadSceneAsync(4, LoadSceneMode.Single);
 			}
-			RunUntil(() => GameObject.FindGameObjectWithTag("MainCanvas") != null);
-			Canvas = GameObject.FindGameObjectWithTag("MainCanvas");
-			BuildViews();
+			RunUntil(() => Canvas != null);
 			Frames(2);
 		}
 
@@ -129,8 +137,9 @@ namespace Hellink.Tests
 			return Recorded.Animations.FindLast(a => a.Animator == view.GetComponent<Animator>()).Request;
 		}
 
-		private void BuildViews()
+		private void BuildViews(GameObject canvas)
 		{
+			Canvas = canvas;
 			Dialog = DialogScene.Add(Canvas);
 			Article = View<ArticleContentView>(Canvas, v =>
 			{
@@ -161,6 +170,7 @@ namespace Hellink.Tests
 					v.Id = (uint)rule;
 					v.text = Add<TextMeshProUGUI>(v.gameObject, "Text");
 					v.subRules = Child(v, "SubRules", typeof(Animator));
+					v.subRules.SetActive(false);
 					for (int id = firstSubRule[rule]; id < firstSubRule[rule + 1]; id++)
 					{
 						SubRules[id] = View<SubRuleView>(v.subRules, s =>

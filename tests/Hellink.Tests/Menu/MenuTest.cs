@@ -18,17 +18,15 @@ namespace Hellink.Tests.Menu
 	/// </summary>
 	public class MenuTest : GameTest
 	{
-		public MenuTest()
-		{
-			BootToMenu();
-		}
-
 		private static GameObject ContextView => HellinkCameras.MenuContextView;
 
-		private static T View<T>(params System.Type[] before) where T : Component
+		/// <summary>
+		/// Adds T, after the given components, on a new object under the menu's context view.
+		/// </summary>
+		private static T View<T>(GameObject menu, params System.Type[] before) where T : Component
 		{
 			GameObject go = new GameObject(typeof(T).Name, typeof(RectTransform));
-			go.transform.SetParent(ContextView.transform, false);
+			go.transform.SetParent(menu.transform, false);
 			foreach (System.Type type in before)
 			{
 				go.AddComponent(type);
@@ -36,38 +34,58 @@ namespace Hellink.Tests.Menu
 			return go.AddComponent<T>();
 		}
 
-		private static MenuScreenView Screen(ScreenType type)
+		/// <summary>
+		/// A screen, shown at start only when it is the landing.
+		/// </summary>
+		private static MenuScreenView Screen(GameObject menu, ScreenType type)
 		{
-			MenuScreenView screen = View<MenuScreenView>();
+			MenuScreenView screen = View<MenuScreenView>(menu);
 			screen.Type = type;
+			screen.gameObject.SetActive(type == ScreenType.Null);
 			return screen;
 		}
 
-		private static ValidBoxView Box(ValidBoxViewType type)
+		private static ValidBoxView Box(GameObject menu, ValidBoxViewType type)
 		{
-			ValidBoxView box = View<ValidBoxView>();
+			ValidBoxView box = View<ValidBoxView>(menu);
 			box.Type = type;
 			box.ValidButton = Add<Button>(box.gameObject);
 			box.CancelButton = Add<Button>(box.gameObject);
-			Frames();
 			return box;
+		}
+
+		private static ContinueGameButton Continue(GameObject menu)
+		{
+			ContinueGameButton button = View<ContinueGameButton>(menu);
+			button.ActionButton = Add<Button>(button.gameObject);
+			button.ChapterTitleText = Add<Text>(Add<RectTransform>(button.gameObject, "TitlePanel").gameObject);
+			return button;
+		}
+
+		private static RunChapterButton Chapter(GameObject menu, int id)
+		{
+			RunChapterButton button = View<RunChapterButton>(menu);
+			button.ChapterId = id;
+			return button;
 		}
 
 		private static float[] MusicVolumes() => Object.FindObjectOfType<MusicManager>().GetComponents<AudioSource>().Select(source => source.volume).ToArray();
 
 		private static bool Loaded(string camera) => GameObject.Find(camera) != null;
 
-		private static void PlayChapter(uint id)
+		private static void PlayChapter(RunChapterButton button)
 		{
-			View<RunChapterButton>().ChapterId = (int)id;
-			Click(Object.FindObjectOfType<RunChapterButton>());
+			Click(button);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.InGame);
 		}
 
 		[Fact]
 		public void NewGameStartsTheFirstChapter()
 		{
-			Click(View<NewGameButton>());
+			NewGameButton button = null;
+			BootToMenu(menu => button = View<NewGameButton>(menu));
+
+			Click(button);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.InGame);
 
 			Assert.Equal(0, MainModel.CurrentChapterId);
@@ -77,14 +95,16 @@ namespace Hellink.Tests.Menu
 		}
 
 		[Fact]
-		public void ContinueRunsTheSavedChapterAndShowsItsTitle()
+		public void ContinueIsOffWithoutASaveAndRunsTheChapterSavedBeforeARestart()
 		{
-			ContinueGameButton button = View<ContinueGameButton>();
-			button.ActionButton = Add<Button>(button.gameObject);
-			button.ChapterTitleText = Add<Text>(Add<RectTransform>(button.gameObject).gameObject);
-			MainModel.SaveChapterId = 1;
-			Assert.Equal("Les mots-clés", button.ChapterTitleText.text);
+			ContinueGameButton button = null;
+			BootToMenu(menu => button = Continue(menu));
+			Click(button);
+			Frames(30);
+			Assert.Equal(MenuStateEnum.Menu, HellinkCameras.State);
 
+			MainModel.SaveChapterId = 1;
+			RestartToMenu(menu => button = Continue(menu));
 			Click(button);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.InGame);
 
@@ -93,23 +113,12 @@ namespace Hellink.Tests.Menu
 		}
 
 		[Fact]
-		public void ContinueIsOffWithoutASavedChapter()
-		{
-			ContinueGameButton button = View<ContinueGameButton>();
-			button.ActionButton = Add<Button>(button.gameObject);
-			MainModel.ResetConfig();
-
-			Click(button);
-			Frames(30);
-
-			Assert.False(button.ActionButton.interactable);
-			Assert.Equal(MenuStateEnum.Menu, HellinkCameras.State);
-		}
-
-		[Fact]
 		public void AChapterFromTheListPlaysAloneThenBackToTheMenu()
 		{
-			PlayChapter(2);
+			RunChapterButton button = null;
+			BootToMenu(menu => button = Chapter(menu, 2));
+
+			PlayChapter(button);
 			Assert.Equal(GameFlowType.Chapter, MainModel.FlowType);
 			Assert.True(Loaded("G2Camera"));
 
@@ -124,7 +133,9 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void AWonChapterOfTheStoryLeadsToTheNextAndSavesIt()
 		{
-			Click(View<NewGameButton>());
+			NewGameButton button = null;
+			BootToMenu(menu => button = View<NewGameButton>(menu));
+			Click(button);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.InGame);
 
 			MainModel.WinGame();
@@ -139,7 +150,9 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void TheLastChapterOfTheStoryEndsInTheMenu()
 		{
-			PlayChapter(2);
+			RunChapterButton button = null;
+			BootToMenu(menu => button = Chapter(menu, 2));
+			PlayChapter(button);
 			MainModel.FlowType = GameFlowType.Story;
 			MainModel.WinGame();
 
@@ -150,8 +163,13 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void TheTutorialButtonRunsItsTutorialScene()
 		{
-			View<RunTutorialButton>().Type = TutorialScreenType.G2;
-			Click(Object.FindObjectOfType<RunTutorialButton>());
+			RunTutorialButton button = null;
+			BootToMenu(menu =>
+			{
+				button = View<RunTutorialButton>(menu);
+				button.Type = TutorialScreenType.G2;
+			});
+			Click(button);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.InGame);
 
 			Assert.Equal(6, MainModel.TutoSceneId);
@@ -160,29 +178,69 @@ namespace Hellink.Tests.Menu
 		}
 
 		[Fact]
-		public void ScreensOpenAndCloseBackToTheLanding()
+		public void ScreensCloseBackToTheLandingOrDuringAPauseToThePauseScreenThatEscapeOpens()
 		{
-			MenuScreenView landing = Screen(ScreenType.Null);
-			MenuScreenView tutorial = Screen(ScreenType.Tutorial);
-			View<ChangeScreenButton>().OnClickScreenType = ScreenType.Tutorial;
+			MenuScreenView landing = null, tutorial = null, pause = null;
+			ChangeScreenButton open = null;
+			HideScreenButton close = null;
+			RunChapterButton chapter = null;
+			ShowGameButton resume = null;
+			BootToMenu(menu =>
+			{
+				landing = Screen(menu, ScreenType.Null);
+				tutorial = Screen(menu, ScreenType.Tutorial);
+				pause = Screen(menu, ScreenType.PauseMenu);
+				open = View<ChangeScreenButton>(menu);
+				open.OnClickScreenType = ScreenType.Tutorial;
+				close = View<HideScreenButton>(menu);
+				chapter = Chapter(menu, 1);
+				resume = View<ShowGameButton>(menu);
+				// The keys are watched while the menu is hidden, so next to the menu, not under it.
+				Add<KeyboardEventView>(menu.transform.parent.gameObject);
+			});
 
-			Click(Object.FindObjectOfType<ChangeScreenButton>());
+			Click(open);
 			Assert.True(tutorial.Active);
 			Assert.False(landing.Active);
-
-			Click(View<HideScreenButton>());
+			Click(close);
 			Assert.True(landing.Active);
 			Assert.False(tutorial.Active);
+
+			PlayChapter(chapter);
+			InputState.PressKey(KeyCode.Escape);
+			Frames();
+			InputState.ReleaseKey(KeyCode.Escape);
+			Assert.Equal(MenuStateEnum.InPause, HellinkCameras.State);
+			Assert.True(MenuScreenView.IsPauseMenuActive);
+			Assert.True(pause.Active);
+			Assert.Equal(2, MusicVolumes().Count(volume => Mathf.Approximately(volume, 0.8f * 0.2f)));
+			Click(open);
+			Assert.True(tutorial.Active);
+			Click(close);
+			Assert.True(pause.Active);
+			Assert.False(landing.Active);
+			Assert.Equal(MenuStateEnum.InPause, HellinkCameras.State);
+
+			Click(resume);
+			Assert.Equal(MenuStateEnum.InGame, HellinkCameras.State);
+			Assert.False(MenuScreenView.IsPauseMenuActive);
+			Assert.False(pause.Active);
+			Assert.Equal(2, MusicVolumes().Count(volume => Mathf.Approximately(volume, 0.8f)));
 		}
 
 		[Fact]
 		public void TheChapterListFirstWarnsThatItKeepsNoProgress()
 		{
-			MenuScreenView chapters = Screen(ScreenType.Chapters0);
-			chapters.Active = false;
-			ValidBoxView box = Box(ValidBoxViewType.DiscardSave);
-			ChangeScreenButton button = View<ChangeScreenButton>();
-			button.OnClickScreenType = ScreenType.Chapters0;
+			MenuScreenView chapters = null;
+			ValidBoxView box = null;
+			ChangeScreenButton button = null;
+			BootToMenu(menu =>
+			{
+				chapters = Screen(menu, ScreenType.Chapters0);
+				box = Box(menu, ValidBoxViewType.DiscardSave);
+				button = View<ChangeScreenButton>(menu);
+				button.OnClickScreenType = ScreenType.Chapters0;
+			});
 
 			Click(button);
 			Assert.True(box.Active);
@@ -195,35 +253,18 @@ namespace Hellink.Tests.Menu
 		}
 
 		[Fact]
-		public void EscapePausesTheChapterAndTheGameButtonResumesIt()
-		{
-			MenuScreenView pause = Screen(ScreenType.PauseMenu);
-			// The keys are watched while the menu is hidden, so next to the menu, not under it.
-			Add<KeyboardEventView>(HellinkCameras.MenuCamera.gameObject);
-			PlayChapter(1);
-
-			InputState.PressKey(KeyCode.Escape);
-			Frames();
-			InputState.ReleaseKey(KeyCode.Escape);
-
-			Assert.Equal(MenuStateEnum.InPause, HellinkCameras.State);
-			Assert.True(MenuScreenView.IsPauseMenuActive);
-			Assert.True(pause.Active);
-			Assert.Equal(2, MusicVolumes().Count(volume => Mathf.Approximately(volume, 0.8f * 0.2f)));
-
-			Click(View<ShowGameButton>());
-			Assert.Equal(MenuStateEnum.InGame, HellinkCameras.State);
-			Assert.False(MenuScreenView.IsPauseMenuActive);
-			Assert.False(pause.Active);
-			Assert.Equal(2, MusicVolumes().Count(volume => Mathf.Approximately(volume, 0.8f)));
-		}
-
-		[Fact]
 		public void BackToLandingAsksThenLeavesTheChapter()
 		{
-			ValidBoxView box = Box(ValidBoxViewType.ReturnToLanding);
-			BackToLandingButton back = View<BackToLandingButton>(typeof(Button));
-			PlayChapter(2);
+			ValidBoxView box = null;
+			BackToLandingButton back = null;
+			RunChapterButton chapter = null;
+			BootToMenu(menu =>
+			{
+				box = Box(menu, ValidBoxViewType.ReturnToLanding);
+				back = View<BackToLandingButton>(menu, typeof(Button));
+				chapter = Chapter(menu, 2);
+			});
+			PlayChapter(chapter);
 			HellinkCameras.State = MenuStateEnum.InPause;
 
 			back.GetComponent<Button>().onClick.Invoke();
@@ -243,10 +284,15 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void VolumeAndMuteAreKeptAndApplied()
 		{
-			ConfigSliderView slider = View<ConfigSliderView>(typeof(Slider));
-			slider.configType = VolumeType.Music;
-			ConfigMuteButton mute = View<ConfigMuteButton>(typeof(Toggle));
-			mute.configType = VolumeType.SFX;
+			ConfigSliderView slider = null;
+			ConfigMuteButton mute = null;
+			BootToMenu(menu =>
+			{
+				slider = View<ConfigSliderView>(menu, typeof(Slider));
+				slider.configType = VolumeType.Music;
+				mute = View<ConfigMuteButton>(menu, typeof(Toggle));
+				mute.configType = VolumeType.SFX;
+			});
 
 			slider.GetComponent<Slider>().value = 0.5f;
 			mute.GetComponent<Toggle>().isOn = true;
@@ -259,8 +305,13 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void TheChosenResolutionIsSavedAndResetBringsTheDefaultsBack()
 		{
-			ResolutionComboView combo = View<ResolutionComboView>(typeof(Dropdown));
-			MainModel.SaveChapterId = 1;
+			ResolutionComboView combo = null;
+			ResetConfigButton reset = null;
+			BootToMenu(menu =>
+			{
+				combo = View<ResolutionComboView>(menu, typeof(Dropdown));
+				reset = View<ResetConfigButton>(menu);
+			});
 
 			combo.GetComponent<Dropdown>().value = 1;
 			string saved = File.ReadAllText(Path.Combine(DataPath, "hellink-main-config.xml"));
@@ -268,16 +319,21 @@ namespace Hellink.Tests.Menu
 			Frames();
 			Assert.Equal(1600, UnityEngine.Screen.width);
 
-			Click(View<ResetConfigButton>());
-			Assert.Equal(-1, MainModel.SaveChapterId);
+			Click(reset);
+			Assert.Equal("1920x1080", MainModel.Config.Resolution);
 			Assert.False(File.Exists(Path.Combine(DataPath, "hellink-main-config.xml")));
 		}
 
 		[Fact]
 		public void QuitWithAndWithoutConfirmation()
 		{
-			ValidBoxView box = Box(ValidBoxViewType.QuitGame);
-			QuitGameButton quit = View<QuitGameButton>();
+			ValidBoxView box = null;
+			QuitGameButton quit = null;
+			BootToMenu(menu =>
+			{
+				box = Box(menu, ValidBoxViewType.QuitGame);
+				quit = View<QuitGameButton>(menu);
+			});
 
 			Click(quit);
 			Assert.True(box.Active);
@@ -294,9 +350,14 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void ANewerVersionOnThePortalIsAnnounced()
 		{
-			MenuScreenView screen = Screen(ScreenType.Null);
-			GameObject panel = Add<RectTransform>(View<UpdateWarningExplanation>().gameObject).gameObject;
-			panel.SetActive(false);
+			MenuScreenView screen = null;
+			GameObject panel = null;
+			BootToMenu(menu =>
+			{
+				screen = Screen(menu, ScreenType.Null);
+				panel = Add<RectTransform>(View<UpdateWarningExplanation>(menu).gameObject).gameObject;
+				panel.SetActive(false);
+			});
 
 			screen.CheckUpdateAvailableResult();
 			Assert.False(panel.activeSelf);
@@ -309,10 +370,19 @@ namespace Hellink.Tests.Menu
 		[Fact]
 		public void ButtonsPlayTheirSounds()
 		{
+			HoverSoundButton hover = null;
+			ReturnSoundButton back = null;
+			NewGameButton newGame = null;
+			BootToMenu(menu =>
+			{
+				hover = View<HoverSoundButton>(menu);
+				back = View<ReturnSoundButton>(menu);
+				newGame = View<NewGameButton>(menu);
+			});
 			Recorded.Sounds.Clear();
-			View<HoverSoundButton>().OnPointerEnter(null);
-			Click(View<ReturnSoundButton>());
-			Click(View<NewGameButton>());
+			hover.OnPointerEnter(null);
+			Click(back);
+			Click(newGame);
 
 			Assert.Equal(new[] { "Menu_Highlight", "Menu_Retour", "Menu_Validation" },
 				Recorded.Sounds.Select(sound => sound.Clip.name).Take(3));

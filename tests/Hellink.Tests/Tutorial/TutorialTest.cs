@@ -34,9 +34,12 @@ namespace Hellink.Tests.Tutorial
 
 		private static void Play(TutorialScreenType type, string game, string keyword, string rightClickKeyword, Func<ActionList> actions)
 		{
-			BootToMenu();
-			RunTutorialButton button = Add<RunTutorialButton>(HellinkCameras.MenuContextView);
-			button.Type = type;
+			RunTutorialButton button = null;
+			BootToMenu(menu =>
+			{
+				button = Add<RunTutorialButton>(menu);
+				button.Type = type;
+			});
 			Click(button);
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.InGame);
 			Frames(2);

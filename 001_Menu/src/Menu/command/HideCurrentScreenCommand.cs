@@ -1,12 +1,14 @@
 using Menu.constant;
 using Menu.model;
 using Menu.signals;
+using Menu.view.go;
 using strange.extensions.command.impl;
 
 namespace Menu.command
 {
     /// <summary>
-    /// Closes the open screen by going back to the landing screen.
+    /// Closes the open screen by going back to the landing screen, or to the pause screen while
+    /// a chapter is paused.
     /// </summary>
     public class HideCurrentScreenCommand : Command
     {
@@ -18,8 +20,9 @@ namespace Menu.command
 
         public override void Execute()
         {
-            model.CurrentScreen = ScreenType.Null;
-            screenSignal.Dispatch(ScreenType.Null, true);
+            ScreenType screen = MenuScreenView.IsPauseMenuActive ? ScreenType.PauseMenu : ScreenType.Null;
+            model.CurrentScreen = screen;
+            screenSignal.Dispatch(screen, true);
         }
     }
 }

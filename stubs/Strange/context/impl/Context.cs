@@ -13,7 +13,8 @@ namespace strange.extensions.context.impl
 	/// <summary>
 	/// The constructor makes the binders, binds IInjectionBinder and the context view's
 	/// GameObject (named CONTEXT_VIEW), sets the ContextView's context, then calls
-	/// mapBindings(), postBindings() and Launch(). Every context shares the cross-context binder
+	/// mapBindings(), postBindings() (which registers the views below the context view, hidden
+	/// ones included) and Launch(). Every context shares the cross-context binder
 	/// of the first context, until that context's view is destroyed: the next context made then
 	/// becomes the first, with an empty cross-context binder.
 	/// </summary>
@@ -54,10 +55,19 @@ namespace strange.extensions.context.impl
 		}
 
 		protected virtual void mapBindings() { }
-		protected virtual void postBindings() { }
+		protected virtual void postBindings()
+		{
+			foreach (var view in contextView.GetComponentsInChildren<View>(true)) view.RegisterWith(this);
+		}
+
 		public virtual void Launch() { }
 
-		public void AddView(object view) => ((MediationBinder)mediationBinder).Register((View)view);
+		/// <summary>Registers the views below the view not registered yet, hidden ones included, then the view.</summary>
+		public void AddView(object view)
+		{
+			foreach (var child in ((View)view).GetComponentsInChildren<View>(true)) if (child != view) child.RegisterWith(this);
+			((MediationBinder)mediationBinder).Register((View)view);
+		}
 		public void RemoveView(object view) => ((MediationBinder)mediationBinder).Remove((View)view);
 	}
 }

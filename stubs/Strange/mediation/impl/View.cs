@@ -8,7 +8,8 @@ namespace strange.extensions.mediation.impl
 	/// <summary>
 	/// On Awake (or, failing that, Start) registers with the context of the nearest ContextView on
 	/// its own object or above it; with no ContextView above it, with the first context. A
-	/// ContextView whose context is not made yet leaves the view to try again at Start.
+	/// ContextView whose context is not made yet leaves the view to try again at Start. A view
+	/// already registered with a view above it, or with its context at start, is not registered again.
 	/// </summary>
 	public class View : MonoBehaviour
 	{
@@ -34,7 +35,12 @@ namespace strange.extensions.mediation.impl
 				var contextView = t.GetComponent<ContextView>();
 				if (contextView != null) { context = contextView.context; break; }
 			}
-			if (context == null) return;
+			if (context != null) RegisterWith(context);
+		}
+
+		internal void RegisterWith(IContext context)
+		{
+			if (registeredContext != null) return;
 			registeredContext = context;
 			context.AddView(this);
 		}
