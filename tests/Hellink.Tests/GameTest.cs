@@ -9,6 +9,7 @@ using Menu.view.go;
 using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityStandIn;
 using Xunit;
 
@@ -85,6 +86,36 @@ namespace Hellink.Tests
 				Engine.AddToScene(Start.MenuSceneIndex, () => menuViews(GameObject.Find("MenuContextView")));
 			}
 			RunUntil(() => HellinkCameras.State == MenuStateEnum.Menu);
+		}
+
+		/// <summary>
+		/// Runs the chapter from the menu's chapter list, or loads its scene alone, with the views
+		/// that views builds on the scene's main canvas inside the scene's load.
+		/// </summary>
+		protected static void LoadChapter(int chapterId, int sceneIndex, bool fromMenu, Action<GameObject> views)
+		{
+			RunChapterButton run = null;
+			if (fromMenu)
+			{
+				BootToMenu(menu =>
+				{
+					run = Add<RunChapterButton>(menu);
+					run.ChapterId = chapterId;
+				});
+			}
+			else
+			{
+				Start.RegisterScenes();
+			}
+			Engine.AddToScene(sceneIndex, () => views(GameObject.FindGameObjectWithTag("MainCanvas")));
+			if (fromMenu)
+			{
+				Click(run);
+			}
+			else
+			{
+				SceneManager.LoadSceneAsync(sceneIndex, LoadSceneMode.Single);
+			}
 		}
 
 		/// <summary>

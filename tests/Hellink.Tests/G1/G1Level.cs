@@ -5,12 +5,9 @@ using G1.Hellink.model;
 using G1.Hellink.view;
 using G1.Hellink.view.graph;
 using Hellink.Tests.Dialog;
-using Menu.model;
-using Menu.view.go;
 using strange.extensions.context.impl;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 
@@ -40,28 +37,7 @@ namespace Hellink.Tests.G1
 		/// </summary>
 		protected void StartLevel(bool fromMenu)
 		{
-			RunChapterButton run = null;
-			if (fromMenu)
-			{
-				BootToMenu(menu =>
-				{
-					run = Add<RunChapterButton>(menu);
-					run.ChapterId = 1;
-				});
-			}
-			else
-			{
-				Example.Start.RegisterScenes();
-			}
-			Engine.AddToScene(3, () => AddViews(GameObject.FindGameObjectWithTag("MainCanvas")));
-			if (fromMenu)
-			{
-				Click(run);
-			}
-			else
-			{
-				SceneManager.LoadSceneAsync(3, LoadSceneMode.Single);
-			}
+			LoadChapter(1, 3, fromMenu, AddViews);
 			RunUntil(() => Article != null);
 			Frames();
 		}

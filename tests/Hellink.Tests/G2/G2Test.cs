@@ -1,18 +1,14 @@
 using System;
 using System.Text.RegularExpressions;
 using Common.dialog.view;
-using Example;
 using G2.Hellink;
 using G2.Hellink.model;
 using G2.Hellink.view;
 using G2.Hellink.view.go;
 using Hellink.Tests.Dialog;
-using Menu.model;
-using Menu.view.go;
 using strange.extensions.context.impl;
 using TMPro;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 
@@ -48,28 +44,7 @@ namespace Hellink.Tests
 		/// </summary>
 		protected void StartLevel(bool fromMenu = false)
 		{
-			RunChapterButton button = null;
-			if (fromMenu)
-			{
-				BootToMenu(menu =>
-				{
-					button = Add<RunChapterButton>(menu);
-					button.ChapterId = 2;
-				});
-			}
-			else
-			{
-				Start.RegisterScenes();
-			}
-			Engine.AddToScene(4, () => BuildViews(GameObject.FindGameObjectWithTag("MainCanvas")));
-			if (fromMenu)
-			{
-				Click(button);
-			}
-			else
-			{
-				SceneManager.LoadSceneAsync(4, LoadSceneMode.Single);
-			}
+			LoadChapter(2, 4, fromMenu, BuildViews);
 			RunUntil(() => Canvas != null);
 			Frames(2);
 		}
