@@ -167,10 +167,14 @@ namespace Misalia.Portal
             }
         }
         /// <summary>
-        /// Set by any instance being destroyed, including a duplicate removed in Awake. After that,
+        /// Set when the singleton itself is destroyed, not a duplicate removed in Awake. After that,
         /// Instance returns null.
         /// </summary>
-        public void OnDestroy() => applicationIsQuitting = true;
+        public void OnDestroy()
+        {
+            if (_instance == this)
+                applicationIsQuitting = true;
+        }
         #endregion
 
         public virtual async Task<string> GetGameToken()
@@ -198,9 +202,9 @@ namespace Misalia.Portal
                         long utcServor = JsonConvert.DeserializeObject<Dictionary<string, long>>(request.downloadHandler.text)["utc"];
                         long localUtcReceived = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeMilliseconds();
 
-                        // Takes half the round trip off the server time. For example, if the
-                        // server sends 10000 and the round trip is 400 ms, the result is 9800.
-                        DateTime returnDateTime = (utcServor - ((localUtcReceived - localUtcSent) / 2)).JavaTimeStampToDateTime();
+                        // Adds half the round trip to the server time. For example, if the
+                        // server sends 10000 and the round trip is 400 ms, the result is 10200.
+                        DateTime returnDateTime = (utcServor + ((localUtcReceived - localUtcSent) / 2)).JavaTimeStampToDateTime();
 
                         request.Dispose();
                         return returnDateTime;

@@ -50,12 +50,11 @@ namespace Misalia.Portal
                 // spent leaves 6.
                 int timeLeft = timeout - (int)(Time.time - startRequestTime);
                 Debug.LogError($"{PortalManager.LOG_PREFIX} Error {(request != null ? request.error : "unknown")}\nPossible tries left: {tries} - Time left: {timeLeft}");
+                if (timeLeft <= 0)
+                    break;
                 // A failed request is disposed before retrying, so each attempt builds a new one
                 // from the factory.
                 request.Dispose();
-
-                if (timeLeft <= 0)
-                    break;
                 request = getRequest.Invoke();
                 request.timeout = request.timeout > 0 ? Mathf.Min(request.timeout, timeLeft) : timeLeft;
                 success = await request.SendWebRequest().TryAwait();

@@ -118,9 +118,9 @@ namespace Misalia.UIResponsiveKit
                 var maxRes = Screen.currentResolution;
 
                 resWidth = maxRes.width;
-                // Width is held between 10% and 100% of the monitor width, then height is derived
-                // from it.
-                var targetWidth = (int) Mathf.Clamp(Screen.width, resWidth * 0.1f, resWidth);
+                // Width is held between 10% of the monitor width and the most that fits the
+                // monitor in both directions, then height is derived from it.
+                var targetWidth = (int) Mathf.Clamp(Screen.width, resWidth * 0.1f, Mathf.Min(resWidth, maxRes.height * targetScreenRatio));
                 var targetHeight = (int) (targetWidth / targetScreenRatio);
 
                 Screen.SetResolution(targetWidth, targetHeight, false);

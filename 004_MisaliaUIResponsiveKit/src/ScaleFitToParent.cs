@@ -53,6 +53,7 @@ namespace Misalia.UIResponsiveKit
 
         protected override void OnTransformParentChanged()
         {
+            _parent = null;
             ApplyScale();
         }
 

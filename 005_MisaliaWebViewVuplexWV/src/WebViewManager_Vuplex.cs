@@ -204,16 +204,16 @@ namespace Misalia.WebView.VuplexWV
         }
 
         /// <summary>
-        /// Waits until the state settles on Opened or Failed and reports true only for Opened. If a
-        /// load never finishes or fails, this never returns, and neither do the open and close
-        /// calls that await it.
+        /// Waits until the state settles on Opened, Failed or Closed and reports true only for
+        /// Opened. If a load never finishes, fails or is closed, this never returns, and neither do
+        /// the open and close calls that await it.
         /// </summary>
         private async Task<bool> IsOpen()
         {
             await UniTask.WaitUntil
             (() =>
             {
-                return State == WebViewState.Opened || State == WebViewState.Failed;
+                return State == WebViewState.Opened || State == WebViewState.Failed || State == WebViewState.Closed;
             }
             );
 
@@ -350,15 +350,18 @@ namespace Misalia.WebView.VuplexWV
                     action();
                     break;
                 // A closed view is only hidden, not destroyed, so reopening just reactivates the
-                // background and reuses the existing webview and its handlers.
+                // background, shows the view and reuses the existing webview and its handlers.
                 case WebViewState.Closed:
                     _background.gameObject.SetActive(true);
+                    _waitingPanel.SetActive(false);
+                    _canvasWebView.Visible = Visible;
+                    State = WebViewState.Opened;
                     ApplyResolution();
                     action();
                     break;
             }
             // Every open path ends here, so the returned Task completes only after the load has
-            // finished or failed, not when the load was merely started.
+            // finished, failed or been closed, not when the load was merely started.
             await IsOpen();
 
             // A resolution of zero or less means "keep the current resolution". All overloads

@@ -50,6 +50,10 @@ namespace Hellink.Tests.Kit
 			Screen.SetResolution(516, 500, false);
 			Frames(10);
 			Assert.Equal((281, 500), (Screen.width, Screen.height));
+
+			Screen.SetResolution(700, 500, false);
+			Frames(10);
+			Assert.Equal((607, 1079), (Screen.width, Screen.height));
 		}
 
 		[Fact]
@@ -72,6 +76,11 @@ namespace Hellink.Tests.Kit
 
 			((RectTransform)content.transform).sizeDelta = new Vector2(400, 100);
 			Assert.Equal(2f, content.transform.localScale.x, 3);
+
+			RectTransform box = (RectTransform)Ui("Box", canvas).transform;
+			box.sizeDelta = new Vector2(200, 100);
+			content.transform.SetParent(box, false);
+			Assert.Equal(0.5f, content.transform.localScale.x, 3);
 		}
 	}
 }

@@ -69,6 +69,22 @@ namespace Hellink.Tests.Kit
 		}
 
 		[Fact]
+		public void ClosingDuringALoadEndsTheOpenAndAPostThenShowsTheViewAgain()
+		{
+			Task open = _manager.OpenWebView_Url("https://example.org/");
+			RunUntil(() => _manager.State == WebViewState.Loading);
+			_close.onClick.Invoke();
+			Await(open);
+			Assert.False(_background.activeSelf);
+
+			Await(_manager.PostMessageToWebView("ping"));
+			Assert.Equal(WebViewState.Opened, _manager.State);
+			Assert.True(_background.activeSelf);
+			Assert.True(_manager.CanvasWebView.Visible);
+			Assert.Equal(new[] { "ping" }, ((StandaloneWebView)_manager.CanvasWebView.WebView).PostedMessages);
+		}
+
+		[Fact]
 		public void AFailedLoadShowsTheErrorPanelWhoseButtonCloses()
 		{
 			Await(_manager.OpenWebView_Url("not a url"));

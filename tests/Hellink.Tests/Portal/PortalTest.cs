@@ -10,6 +10,8 @@ using Misalia.Portal;
 using Misalia.SaveTools;
 using UnityEngine;
 using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using UnityStandIn;
 using Xunit;
 
 namespace Hellink.Tests.Portal
@@ -65,6 +67,21 @@ namespace Hellink.Tests.Portal
 		{
 			Assert.IsType<PortalManager_NoLogin>(PortalManager.Instance);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<PortalManager>());
+		}
+
+		[Fact]
+		public void ReloadingASceneThatHoldsTheManagerKeepsTheFirstInstance()
+		{
+			Engine.RegisterScene(0, "Portal", () => new GameObject("Portal").AddComponent<PortalManager_NoLogin>());
+			AsyncOperation load = SceneManager.LoadSceneAsync(0, LoadSceneMode.Single);
+			RunUntil(() => load.isDone);
+			PortalManager held = UnityEngine.Object.FindObjectOfType<PortalManager>();
+			load = SceneManager.LoadSceneAsync(0, LoadSceneMode.Single);
+			RunUntil(() => load.isDone);
+			Frames();
+
+			Assert.NotNull(held);
+			Assert.Same(held, PortalManager.Instance);
 		}
 
 		[Fact]
