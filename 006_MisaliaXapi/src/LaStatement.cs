@@ -64,8 +64,7 @@ namespace Misalia.Xapi
             if (actor != null) copy.actor = actor.DeepClone();
             if (verb != null) copy.verb = verb.DeepClone();
             // @object is typed as StatementTarget, and the subclasses declare DeepClone with new
-            // rather than override. This call therefore uses the StatementTarget method whatever
-            // the runtime type is.
+            // rather than override. The StatementTarget method hands on to the runtime type's own.
             if (@object != null) copy.@object = @object.DeepClone();
             if (result != null) copy.result = result.DeepClone();
             if (context != null) copy.context = context.DeepClone();
@@ -104,11 +103,13 @@ namespace Misalia.Xapi
         public string openid;
 
         /// <summary>
-        /// This hides the base method, so only callers holding an Agent-typed reference reach it.
+        /// This hides the base method, which hands an agent on to it.
+        /// A group is handed on to LAGroup's own method, which copies its members.
         /// Strings are immutable, so sharing their references is already a full copy.
         /// </summary>
         public new Agent DeepClone()
         {
+            if (this is LAGroup group) return group.DeepClone();
             var copy = (Agent)MemberwiseClone();
 
             if (objectType != null) copy.objectType = objectType;
@@ -140,8 +141,7 @@ namespace Misalia.Xapi
         public Result result;
 
         /// <summary>
-        /// This hides StatementTarget.DeepClone, so it runs only through a SubStatement-typed
-        /// reference.
+        /// This hides StatementTarget.DeepClone, which hands a SubStatement on to it.
         /// </summary>
         public new SubStatement DeepClone()
         {
@@ -364,15 +364,15 @@ namespace Misalia.Xapi
             if (moreInfo != null) copy.moreInfo = moreInfo;
             if (interactionType != null) copy.interactionType = interactionType;
 
-            // Each choice is rebuilt here instead of calling InteractionComponent.DeepClone, so
-            // the copy shares each choice's description dictionary with the source.
+            // Each choice is copied through InteractionComponent.DeepClone, so the copy gets its
+            // own description dictionaries.
             if (choices != null)
             {
                 var choiceList = new List<InteractionComponent>();
-                // A null element in choices would throw on the access to its id.
+                // A null element in choices would throw on the call to its DeepClone.
                 for (var i = 0; i < choices.Length; i++)
                 {
-                    choiceList.Add(new InteractionComponent { id = choices[i].id, description = choices[i].description });
+                    choiceList.Add(choices[i].DeepClone());
                 }
                 copy.choices = choiceList.ToArray();
             }
@@ -620,8 +620,8 @@ namespace Misalia.Xapi
         {
             var copy = (Context)MemberwiseClone();
             if (registration != null) copy.registration = new Guid(registration.Value.ToString());
-            // instructor and team are typed as Agent, so a group stored in them is copied through
-            // Agent.DeepClone and its member list is shared with the source.
+            // instructor and team are typed as Agent; Agent.DeepClone hands a group on to
+            // LAGroup.DeepClone, so its member list is copied too.
             if (instructor != null) copy.instructor = instructor.DeepClone();
             if (team != null) copy.team = team.DeepClone();
             if (contextActivities != null) copy.contextActivities = contextActivities.DeepClone();

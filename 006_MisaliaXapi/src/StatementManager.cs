@@ -123,7 +123,7 @@ namespace Misalia.Xapi
                     }
 
                 }
-                catch (Exception e) when (e is SerializationException || e is IOException)
+                catch (Exception e) when (e is SerializationException || e is IOException || e is JsonException)
                 {
                     Debug.Log("Failed to deserialize. Reason: " + e.Message);
                 }

@@ -126,8 +126,8 @@ namespace Misalia.Xapi
 
         public void SetAuthKey(bool isAccessToken)
         {
-            authToUse = "Bearer " + ((useAccessToken && IsWeakAnonym) ? accessTokenToUse : "");
             useAccessToken = isAccessToken;
+            authToUse = "Bearer " + ((useAccessToken && IsWeakAnonym) ? accessTokenToUse : "");
             SetAdressToSend();
         }
 
@@ -288,7 +288,7 @@ namespace Misalia.Xapi
                         lostStatement = fileStatement;
                     }
                 }
-                catch (Exception e) when (e is SerializationException || e is IOException)
+                catch (Exception e) when (e is SerializationException || e is IOException || e is JsonException)
                 {
                     Debug.Log("Failed to deserialize. Reason: " + e.Message);
                 }

@@ -265,11 +265,13 @@ namespace Misalia.Xapi
 
         /// <summary>
         /// Sends one request and reports to EndCallBackSendCoroutine with the slot index assigned
-        /// in CreateRequestStatements.
+        /// in CreateRequestStatements, once that has started the requests of every store.
         /// </summary>
         IEnumerator SendStatements(UnityWebRequest uwr, int index)
         {
             yield return uwr.SendWebRequest();
+            while (CreateRequestsCoroutine != null)
+                yield return null;
 
             if (uwr.responseCode == 400)
             {

@@ -55,8 +55,8 @@ namespace PortailMisaliaXapi
             extensionValues2.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
             extensionValues2.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
             Dictionary<string, string> valuesDictionary = extensionValues2;
-            // Device model and name are added here only when IsWeakAnonym is true.
-            // HellinkStartChapter adds them when it is false.
+            // Device model and name are added here only when IsWeakAnonym is true, as in
+            // SendEndSession and HellinkStartChapter.
             if (Singleton<StatementMisaliaConnection>.Instance.IsWeakAnonym)
             {
                 valuesDictionary.Add((StatementsExtensionIDs.DEVICE_MODEL_EXTENSION.uri).ToString(), SystemInfo.deviceModel);
@@ -251,9 +251,9 @@ namespace PortailMisaliaXapi
             extensionValues2.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
             extensionValues2.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
             Dictionary<string, string> valuesDictionary = extensionValues2;
-            // This test is the opposite of the session builders: device model and name are added
-            // when IsWeakAnonym is false.
-            if (!Singleton<StatementMisaliaConnection>.Instance.IsWeakAnonym)
+            // As in the session builders, device model and name are added only when IsWeakAnonym
+            // is true.
+            if (Singleton<StatementMisaliaConnection>.Instance.IsWeakAnonym)
             {
                 valuesDictionary.Add((StatementsExtensionIDs.DEVICE_MODEL_EXTENSION.uri).ToString(), SystemInfo.deviceModel);
                 valuesDictionary.Add((StatementsExtensionIDs.DEVICE_NAME_EXTENSION.uri).ToString(), SystemInfo.deviceName);

@@ -237,7 +237,7 @@ namespace TinCanUnity
         /// </summary>
         public static StatementActivity THEME_ACTIVITY = new StatementActivity()
         {
-            id = new Uri("http://misalia.games/xapi/activity/playlist"),
+            id = new Uri("http://misalia.games/xapi/activity/theme"),
             definition = new ActivityDefinition()
             {
                 name = new System.Collections.Generic.Dictionary<string, string>

@@ -31,6 +31,20 @@ namespace Hellink.Tests.Xapi
 		}
 
 		[Fact]
+		public void AnAccessTokenTakenAfterConsentAuthorisesTheBatches()
+		{
+			StartXapi();
+			XAPIConfig.SetUserEULA(true);
+			StatementMisaliaConnection.Instance.AccessTokenToUse = "token";
+			StatementMisaliaConnection.Instance.SetAuthKey(true);
+			Manager.AddStatementToWaitingList(Played("signed in"));
+			WaitFor(() => Lrs.Batches.Count == 1, 0.5f);
+
+			Assert.Contains("/at/", Lrs.Batches[0].Path);
+			Assert.Equal("Bearer token", Lrs.Batches[0].Authorization);
+		}
+
+		[Fact]
 		public void InvalidStatementsAndClosedGatesKeepStatementsFromTheLrs()
 		{
 			StartXapi();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Misalia.Portal;
 using Misalia.Xapi;
@@ -46,14 +47,33 @@ namespace Hellink.Tests.Xapi
 		}
 
 		[Fact]
-		public void DeviceDetailsFollowTheAnonymityOppositelyForSessionsAndChapters()
+		public void DeviceDetailsFollowTheAnonymityForSessionsAndChapters()
 		{
 			string model = StatementsExtensionIDs.DEVICE_MODEL_EXTENSION.uri.ToString();
 			Assert.False(L.SendStartSession().context.extensions.ContainsKey(model));
-			Assert.True(L.HellinkStartChapter("G1").context.extensions.ContainsKey(model));
+			Assert.False(L.HellinkStartChapter("G1").context.extensions.ContainsKey(model));
 			StatementMisaliaConnection.Instance.IsWeakAnonym = true;
 			Assert.Equal(SystemInfo.deviceModel, L.SendEndSession().context.extensions[model]);
-			Assert.False(L.HellinkStartChapter("G1").context.extensions.ContainsKey(model));
+			Assert.Equal(SystemInfo.deviceModel, L.HellinkStartChapter("G1").context.extensions[model]);
+		}
+
+		[Fact]
+		public void ADeepClonedStatementSharesNoPartWithTheOriginal()
+		{
+			Statement original = Played("player");
+			original.actor = new LAGroup { member = new List<Agent> { new Agent { name = "a" } } };
+			original.context = new Context { team = new LAGroup { member = new List<Agent> { new Agent { name = "b" } } } };
+			var choice = new InteractionComponent { id = "c", description = new Dictionary<string, string> { { "fr", "choix" } } };
+			original.@object = new StatementTarget { @object = new Activity { definition = new ActivityDefinition { choices = new[] { choice } } } };
+
+			Statement copy = original.DeepClone();
+			((LAGroup)copy.actor).member.Clear();
+			((LAGroup)copy.context.team).member.Clear();
+			((Activity)copy.@object.@object).definition.choices[0].description["fr"] = "autre";
+
+			Assert.Single(((LAGroup)original.actor).member);
+			Assert.Single(((LAGroup)original.context.team).member);
+			Assert.Equal("choix", choice.description["fr"]);
 		}
 	}
 }
