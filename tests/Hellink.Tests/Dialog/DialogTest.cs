@@ -67,16 +67,13 @@ namespace Hellink.Tests.Dialog
 		[Fact]
 		public void AGameDialogResumesItsCallerWhenItEndsAndADisplayedOneNeedsNoCaller()
 		{
-			GameObject camera = Example.Start.CameraObject("GameCamera");
-			GameObject canvas = Add<Canvas>(camera, "MainCanvas").gameObject;
-			canvas.AddComponent<CanvasScaler>();
-			IInjectionBinder injector = ((MVCSContext)camera.AddComponent<GameContextView>().context).injectionBinder;
-			DialogView view = DialogScene.Add(canvas);
+			DialogView view = GameDialog(out IInjectionBinder injector);
 			DialogsModel dialogs = DialogsModel.Load("G0-dialog");
 			List<bool> resumed = new List<bool>();
 			int ended = 0;
 			injector.GetInstance<DialogEndedSignal>().AddListener(() => ended++);
 
+			injector.GetInstance<ControlDialogSignal>().Dispatch(null, null, new Command());
 			injector.GetInstance<ControlDialogSignal>().Dispatch(null, resumed.Add, new Command());
 			injector.GetInstance<ControlDialogSignal>().Dispatch(dialogs.GetDialog(0), resumed.Add, new Command());
 			RunUntil(() => view.DialogText.text != "");
@@ -92,6 +89,23 @@ namespace Hellink.Tests.Dialog
 			Say(view, "Bienvenue au laboratoire, je suis Altheia.");
 			Assert.Equal(new[] { false, true }, resumed);
 			Assert.Equal(2, ended);
+		}
+
+		[Fact]
+		public void AnInterruptActionMovesOnOnceItsPanelHasOpened()
+		{
+			DialogView view = GameDialog(out IInjectionBinder injector);
+			DialogSequence sequence = DialogsModel.LoadFromText("<DialogsModel><Sequences><Sequence><Actions>"
+				+ "<Action><Type>BringInterrupt</Type></Action>"
+				+ "<Action><Type>Text</Type><Element>CharacterOne</Element><Texts><Text>Une alerte dans les archives !</Text></Texts></Action>"
+				+ "</Actions></Sequence></Sequences><Characters><Character><Id>1</Id><Name>Altheia</Name></Character></Characters></DialogsModel>").GetDialog(0);
+
+			injector.GetInstance<DisplayDialogSignal>().Dispatch(sequence);
+			RunUntil(() => view.NextButton.gameObject.activeSelf);
+			Frames(90);
+			Assert.Equal("Une alerte dans les archives !", view.DialogText.text);
+			Click(view.Dialog_Image);
+			Assert.False(DialogView.IsRunning);
 		}
 
 		[Fact]
@@ -122,6 +136,18 @@ namespace Hellink.Tests.Dialog
 			{
 				context = new DialogContext(this);
 			}
+		}
+
+		/// <summary>
+		/// A game's camera, main canvas and context view, with the dialog player under the canvas.
+		/// </summary>
+		private DialogView GameDialog(out IInjectionBinder injector)
+		{
+			GameObject camera = Example.Start.CameraObject("GameCamera");
+			GameObject canvas = Add<Canvas>(camera, "MainCanvas").gameObject;
+			canvas.AddComponent<CanvasScaler>();
+			injector = ((MVCSContext)camera.AddComponent<GameContextView>().context).injectionBinder;
+			return DialogScene.Add(canvas);
 		}
 
 		/// <summary>

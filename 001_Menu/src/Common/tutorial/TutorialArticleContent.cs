@@ -88,14 +88,11 @@ namespace Common.tutorial
         }
 
 	    /// <summary>
-	    /// Recolours the four vertices of each visible character in the link, then pushes the mesh
-	    /// back to the renderer. Only the first mesh is touched, so characters drawn from another
-	    /// font asset or sub-mesh keep their colour.
+	    /// Recolours the four vertices of each visible character in the link, in the mesh of the
+	    /// character's font asset or sub-mesh, then pushes the meshes back to the renderers.
 	    /// </summary>
 	    public void UpdateLinkColor(TMP_LinkInfo linkInfo, Color32 color)
 	    {
-	        var vertexColors = tmp.textInfo.meshInfo[0].colors32;
-
 	        for (int i = 0; i < linkInfo.linkTextLength; i++)
 	        { // for each character in the word
 	            // Invisible characters such as spaces have no quad, so writing to their vertex
@@ -103,6 +100,7 @@ namespace Common.tutorial
 	            if (tmp.textInfo.characterInfo[linkInfo.linkTextfirstCharacterIndex + i].isVisible)
 	            {
 	                int charIndex = tmp.textInfo.characterInfo[linkInfo.linkTextfirstCharacterIndex + i].vertexIndex;
+	                var vertexColors = tmp.textInfo.meshInfo[tmp.textInfo.characterInfo[linkInfo.linkTextfirstCharacterIndex + i].materialReferenceIndex].colors32;
 
 	                vertexColors[charIndex + 0] = color;
 	                vertexColors[charIndex + 1] = color;
@@ -110,9 +108,7 @@ namespace Common.tutorial
 	                vertexColors[charIndex + 3] = color;
 	            }
 	        }
-	        var mesh = tmp.textInfo.meshInfo[0].mesh;
-            mesh.colors32 = vertexColors;
-	        tmp.canvasRenderer.SetMesh(mesh);
+	        tmp.UpdateVertexData(TMP_VertexDataUpdateFlags.Colors32);
 	    }
         
 	}

@@ -61,12 +61,13 @@ namespace Common.dialog.command
         }
 
         /// <summary>
-        /// Each call resumes the caller and releases both commands, so it runs once per dialog.
+        /// Each call resumes the caller, if one was given, and releases both commands, so it runs
+        /// once per dialog.
         /// </summary>
         public void finalizeExecution(bool hasDialog = true)
         {
             dialogEndedSignal.RemoveListener(onDialogEnded);
-            resumeExecutionDelegate(hasDialog);
+            resumeExecutionDelegate?.Invoke(hasDialog);
             command.Release();
             Release();
         }

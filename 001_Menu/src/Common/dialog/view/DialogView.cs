@@ -208,11 +208,13 @@ namespace Common.dialog.view
 			}
 			currentDelay -= (Time.deltaTime);
 
+			// Bring and hide interrupt actions advance when the panel's animation ends
+			// (OnDialogAnimationComplete), not after their delay, unless the panel has no animator.
 			if (currentAction.Type == ActionTypeEnum.Text)
 			{
 				DisplayProgressivText();
 			}
-			else if (currentDelay <= 0)
+			else if (currentDelay <= 0 && !((currentAction.Type == ActionTypeEnum.BringInterrupt || currentAction.Type == ActionTypeEnum.HideInterrupt) && DialogPanel != null && DialogPanel.GetComponent<Animator>() != null))
 			{
 				// Non-text actions advance only in OnGUI, so advancing takes one GUI pass after
 				// the delay expires. Returning here keeps the counter from being incremented again
@@ -309,7 +311,7 @@ namespace Common.dialog.view
 											// onClick twice.
 											if (!(i is Button)) { i.OnPointerClick(null); }
 										}
-										Destroy(_currentHighlight);
+										Destroy(_currentHighlight.gameObject);
 										_currentHighlight = null;
 										_currentHighlighted = null;
 										// Short lines, under 15 chars, get a 0.5 s delay before
@@ -371,9 +373,8 @@ namespace Common.dialog.view
 			Color32[] newVertexColors = new Color32[]{ };
 			for (int i = startI; i < endI; i++)
 			{
-				// This guard lets i == characterCount through, so callers must keep endI within
-				// characterCount.
-				if (i > textInfo.characterCount)
+				// Rich-text tags make the string longer than characterCount, so endI can pass it.
+				if (i >= textInfo.characterCount)
 				{
 					Debug.Log("BUG alpha des dialogs!");
 					continue;
@@ -693,10 +694,10 @@ namespace Common.dialog.view
 					break;
 				case ActionTypeEnum.BlockClicks:
 					_blockClicks(action, true);
-					break;
+					return;
 				case ActionTypeEnum.UnblockClicks:
 					_blockClicks(action, false);
-					break;
+					return;
 			}
 
 			// A delay of -1 advances on the next GUI pass instead of after a timed countdown.
@@ -710,7 +711,8 @@ namespace Common.dialog.view
 		}
 
 		/// <summary>
-		/// This advances immediately, so the action's own delay is set for the following action.
+		/// This advances immediately, and _readAction returns after it, so the following action
+		/// keeps its own delay.
 		/// </summary>
 		private void _blockClicks(DialogAction action, bool block)
         {
@@ -1369,7 +1371,7 @@ namespace Common.dialog.view
 			int XDir = 1;
 			// A negative x scale means the image is mirrored, and the sign is kept through the
 			// scaling.
-			if (character.transform.localScale.x < 1)
+			if (character.transform.localScale.x < 0)
 			{
 				XDir = -1;
 			}
@@ -1422,7 +1424,7 @@ namespace Common.dialog.view
 			var startTime = Time.timeSinceLevelLoad;
 
 			int XDir = 1;
-			if (character.transform.localScale.x < 1)
+			if (character.transform.localScale.x < 0)
 			{
 				XDir = -1;
 			}
