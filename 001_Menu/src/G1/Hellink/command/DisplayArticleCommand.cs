@@ -59,6 +59,7 @@ namespace G1.Hellink.command
             // recount.
             if (alreadyFound)
             {
+                model.CurrentArticle = article;
                 finalizeExecution(false);
                 return;
             }
@@ -116,11 +117,12 @@ namespace G1.Hellink.command
         }
         
         /// <summary>
-        /// Pooled commands are reused, so the fill flag must be cleared.
+        /// Pooled commands are reused, so the fill and interrupt flags must be cleared.
         /// </summary>
         public override void Restore()
         {
             _articleFilled = false;
+            hasInterrupted = false;
             base.Restore();
         }
     }

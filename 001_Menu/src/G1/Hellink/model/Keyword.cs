@@ -51,7 +51,10 @@ namespace G1.Hellink.model
             foreach (string word in Words)
             {
                 if (word == null || keyword == null) 
+                {
                     Debug.LogError("GNAAAAA");
+                    continue;
+                }
                 
                 // Every character that is not a word character becomes a comma, so "well-known"
                 // and "well known" compare equal, while case still matters.

@@ -32,8 +32,7 @@ namespace G2.Hellink.model
         {
             get
             {
-                // Strictly greater, so finding exactly NonCriticalBindersToFind does not count.
-                return CurrentNonCriticalBinders > NonCriticalBindersToFind;
+                return CurrentNonCriticalBinders >= NonCriticalBindersToFind;
             }
         }
 

@@ -20,6 +20,7 @@ namespace G2.Hellink.view
         public GameObject subRules;
 
         private bool _enabled;
+        private Material _disabledMaterial;
 
         [PostConstruct]
         public void Initialize()
@@ -97,8 +98,9 @@ namespace G2.Hellink.view
                 if (!value)
                 {
                     // A disabled icon gets a greyed material with saturation -1 and alpha lowered
-                    // by 0.55; a new Material is created on every disable.
-                    gameObject.GetComponent<Image>().material = new Material(Shader.Find("Custom/HSVRangeShader"));
+                    // by 0.55; the Material is made on the first disable and kept for the next.
+                    if (_disabledMaterial == null) _disabledMaterial = new Material(Shader.Find("Custom/HSVRangeShader"));
+                    gameObject.GetComponent<Image>().material = _disabledMaterial;
                     gameObject.GetComponent<Image>().material.SetColor("_HSVAAdjust", new Vector4(0.0f, -1.0f, 0.0f, -0.55f));
                 }
                 else

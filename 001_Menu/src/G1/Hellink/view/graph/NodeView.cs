@@ -70,11 +70,11 @@ namespace G1.Hellink.view.graph
             // Places the node at template coordinates times the canvas scale.
             RteExtensionMethods.SetPosition(rtm, new Vector2(template.x * scale.x, template.y*scale.y), CoordinateSystem.IgnoreAnchorsAndPivot);
             this.properties = this.GetComponent<NodeProperties>();
-            this.properties.LabelText.text = this._template.Label;
             this.properties.NodeHalfAlpha = nodeHalfAlpha;
             this.properties.WhiteCircleHalfAlpha = whiteCircleHalfAlpha;
             // The half alphas are set before this call, so later Visible changes use them.
             this.properties.DeserializeTemplate(template);
+            this.properties.LabelText.text = this.properties.Label;
             // The smaller axis scale keeps the node round when the canvas is stretched unevenly.
             float scaleFactor = (float) Math.Min(scale.x, scale.y);
             rtm.localScale = new Vector3(scaleFactor, scaleFactor, 1);

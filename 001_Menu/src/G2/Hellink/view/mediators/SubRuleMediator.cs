@@ -22,14 +22,13 @@ namespace G2.Hellink.view.mediators {
 			
 
 			this.view.Click.AddListener( viewClick );
-			// The rules listener is added here but not removed in OnRemove, unlike the click
-			// listener.
 			rulesSignal.AddListener( updateView );
 
 		}
         public override void OnRemove()
         {
             this.view.Click.RemoveListener( viewClick );
+            rulesSignal.RemoveListener( updateView );
         }
         /// <summary>
         /// Forwards this view's Id tagged as a sub-rule, so the click handler can tell it apart
