@@ -113,8 +113,8 @@ public class MoveScript : MonoBehaviour
 		// stepped path.
 		GetComponent<ParticleSystem>().Stop();
 
-		//Moving on the X position
-		while(transform.position.x < 0f)
+		//Moving on the X position, up to 0 or to a destination left of it
+		while(transform.position.x < 0f && transform.position.x != Destination.x)
 		{
 			// Each frame takes three thirds of speedStraight and emits one particle per substep,
 			// which keeps the trail dense.

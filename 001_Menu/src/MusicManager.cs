@@ -134,8 +134,8 @@ public class MusicManager : Singleton<MusicManager>
         if (fadeOut)
         {
             Debug.Log("<color=green>Stop all Music : fade out</color>");
-            // The path is ignored on this branch.
-            MusicChannels[0].FadeRoutine = StartCoroutine(FadeOutMusic(0));
+            // Channel 0's fade starts the follow-up music once it has faded out.
+            MusicChannels[0].FadeRoutine = StartCoroutine(FadeOutMusic(0, 0, path));
             MusicChannels[1].FadeRoutine = StartCoroutine(FadeOutMusic(1));
         }
         else
@@ -221,8 +221,8 @@ public class MusicManager : Singleton<MusicManager>
 
         MusicChannels[channel].Source.volume = 0f;
         MusicChannels[channel].Source.mute = true;
-        // Cleared for the whole manager even when only one channel faded.
-        IsPlayingMusic = false;
+        // Still playing while the other channel plays unmuted.
+        IsPlayingMusic = MusicChannels[1 - channel].Source.isPlaying && !MusicChannels[1 - channel].Source.mute;
         if (!String.IsNullOrEmpty(path))
         {
             // The follow-up music always goes to channel 0.
@@ -361,8 +361,12 @@ public class MusicManager : Singleton<MusicManager>
         int i = 0;
         foreach (MusicChannel mc in MusicChannels)
         {
-            // Setting null stops the running fade, so it cannot overwrite the volume set below.
-            mc.FadeRoutine = null;
+            // Setting null stops a running fade in, so it cannot overwrite the volume set below; a
+            // fade out (target 0) goes on, so its channel still ends muted.
+            if (mc.TargetVolume != 0f)
+            {
+                mc.FadeRoutine = null;
+            }
             Debug.Log("[Before] Music volume of channel " + i + " = " + mc.Source.volume);
             mc.TargetVolume = MaxMusicVolume * MusicVolumeConfigMultiplier * PauseMusicVolumeMultiplier;
             mc.Source.volume = mc.TargetVolume;
@@ -372,8 +376,8 @@ public class MusicManager : Singleton<MusicManager>
     }
 
     /// <summary>
-    /// Uses 1 instead of MaxMusicVolume and leaves TargetVolume unchanged. Example: prefs 1 × 0.5
-    /// give 0.5 here but 0.4 in StartMusic.
+    /// Leaves TargetVolume unchanged. Example: prefs 1 × 0.5 give 0.4, as in StartMusic, or a fifth
+    /// of it during a pause.
     /// </summary>
     public void UpdateAllVolumes()
     {
@@ -381,7 +385,7 @@ public class MusicManager : Singleton<MusicManager>
         foreach (MusicChannel mc in MusicChannels)
         {
             Debug.Log("[Before] Music volume of channel " + i + " = " + mc.Source.volume);
-            mc.Source.volume = 1f * MusicVolumeConfigMultiplier;
+            mc.Source.volume = MaxMusicVolume * MusicVolumeConfigMultiplier * (m_IsPauseVolume ? PauseMusicVolumeMultiplier : 1f);
             Debug.Log("[After] Music volume of channel " + i + " = " + mc.Source.volume);
             ++i;
         }

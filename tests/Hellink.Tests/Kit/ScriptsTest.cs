@@ -19,14 +19,18 @@ namespace Hellink.Tests.Kit
 			sparkle.transform.position = new Vector3(-3, 0, 89);
 			ParticleSystem trail = sparkle.AddComponent<ParticleSystem>();
 			sparkle.AddComponent<MoveScript>().MoveTo(new Vector3(2, 1, 89), MoveScript.TypeMovement.StraigthHor, 1f);
+			GameObject toTheLeft = new GameObject("SuccessG1_Particles");
+			toTheLeft.transform.position = new Vector3(-3, 0, 89);
+			toTheLeft.AddComponent<ParticleSystem>();
+			toTheLeft.AddComponent<MoveScript>().MoveTo(new Vector3(-1, 1, 89), MoveScript.TypeMovement.StraigthHor, 1f);
 			GameObject particle = new GameObject("Particle");
 			particle.transform.position = new Vector3(-1, 2, 0);
 			particle.AddComponent<ParticleSystem>();
 			particle.AddComponent<MoveParticleScript>();
 
-			RunUntil(() => sparkle.transform.position == new Vector3(2, 1, 89) && particle.transform.position == new Vector3(5, -1, 0));
+			RunUntil(() => sparkle.transform.position == new Vector3(2, 1, 89) && toTheLeft.transform.position == new Vector3(-1, 1, 89) && particle.transform.position == new Vector3(5, -1, 0));
 			Assert.True(trail.particleCount > 0);
-			RunUntil(() => sparkle == null && !particle.activeSelf);
+			RunUntil(() => sparkle == null && toTheLeft == null && !particle.activeSelf);
 		}
 
 		[Fact]

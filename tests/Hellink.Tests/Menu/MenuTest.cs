@@ -282,10 +282,13 @@ namespace Hellink.Tests.Menu
 		}
 
 		[Fact]
-		public void VolumeAndMuteAreKeptAndApplied()
+		public void VolumeAndMuteAreKeptAndAppliedAndShownByControlsShownLater()
 		{
 			ConfigSliderView slider = null;
 			ConfigMuteButton mute = null;
+			int exceptions = 0;
+			Application.LogCallback count = (message, stack, type) => exceptions += type == LogType.Exception ? 1 : 0;
+			Application.logMessageReceived += count;
 			BootToMenu(menu =>
 			{
 				slider = View<ConfigSliderView>(menu, typeof(Slider));
@@ -293,13 +296,39 @@ namespace Hellink.Tests.Menu
 				mute = View<ConfigMuteButton>(menu, typeof(Toggle));
 				mute.configType = VolumeType.SFX;
 			});
+			Application.logMessageReceived -= count;
+			Assert.Equal(0, exceptions);
 
 			slider.GetComponent<Slider>().value = 0.5f;
 			mute.GetComponent<Toggle>().isOn = true;
 
 			Assert.Equal(0.5f, PlayerPrefs.GetFloat("MusicVolume"));
 			Assert.Equal(0f, PlayerPrefs.GetFloat("EnableSFX"));
-			Assert.Equal(2, MusicVolumes().Count(volume => volume == 0.5f));
+			Assert.Equal(2, MusicVolumes().Count(volume => Mathf.Approximately(volume, 0.8f * 0.5f)));
+
+			// A panel added under the menu after its start, then shown.
+			GameObject panel = new GameObject("Options", typeof(RectTransform));
+			panel.SetActive(false);
+			panel.transform.SetParent(ContextView.transform, false);
+			ConfigSliderView laterSlider = View<ConfigSliderView>(panel, typeof(Slider));
+			laterSlider.configType = VolumeType.Music;
+			ConfigMuteButton laterMute = View<ConfigMuteButton>(panel, typeof(Toggle));
+			laterMute.configType = VolumeType.SFX;
+			panel.SetActive(true);
+			Assert.Equal(0.5f, laterSlider.GetComponent<Slider>().value);
+			Assert.True(laterMute.GetComponent<Toggle>().isOn);
+		}
+
+		[Fact]
+		public void MusicStoppedWithAFadeGoesOnWithTheFollowingTrack()
+		{
+			BootToMenu();
+			MusicManager music = Singleton<MusicManager>.Instance;
+			music.StartMusic("Music/G0_Prologue");
+
+			music.StopMusic(true, "Music/G1_Theme");
+
+			RunUntil(() => music.GetComponents<AudioSource>().Any(source => source.clip?.name == "G1_Theme" && source.isPlaying && !source.mute && source.volume == 0.8f), 60);
 		}
 
 		[Fact]

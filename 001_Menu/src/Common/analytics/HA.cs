@@ -22,7 +22,7 @@ namespace Common.analytics
             {
                 if (_instance == null)
                 {
-                    _instance = new HA();
+                    _instance = new GameObject(nameof(HA)).AddComponent<HA>();
                 }
                 return _instance;
             }

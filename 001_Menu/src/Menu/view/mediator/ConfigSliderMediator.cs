@@ -29,7 +29,12 @@ namespace Menu.view.mediator
         /// </summary>
         private void OnEnable()
         {
-            updateConfig(model.Config);
+            // Added to a shown view, the mediator is enabled before it is injected: OnRegister
+            // then does this first update.
+            if (model != null)
+            {
+                updateConfig(model.Config);
+            }
         }
 
         #region implemented abstract members of Mediator
@@ -37,6 +42,12 @@ namespace Menu.view.mediator
         {
             view.ValueChangedSignal.AddListener(updateValue);
             configSignal.AddListener(updateConfig);
+            // Before the context launches no config is loaded yet; its ConfigSignal updates the
+            // slider then.
+            if (model.Config != null)
+            {
+                updateConfig(model.Config);
+            }
         }
 
         public override void OnRemove()
