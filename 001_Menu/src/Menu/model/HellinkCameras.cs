@@ -52,8 +52,8 @@ namespace Menu.model
 					switch (value)
 					{
 					case MenuConstant.MenuStateEnum.InGame:
-						// _menuContextView must already be set before any state change, or the
-						// SetActive calls throw.
+						// _menuContextView must already be set before any state change but Loading,
+						// or the SetActive calls throw.
 						_menuContextView.SetActive(false);
 						gameMode = true;
 						loaderMode = false;
@@ -64,7 +64,9 @@ namespace Menu.model
 						loaderMode = false;
 						break;
 					case MenuConstant.MenuStateEnum.Loading:
-						_menuContextView.SetActive(false);
+						// The loader sets Loading before the menu scene has set its context view.
+						if(_menuContextView != null)
+							_menuContextView.SetActive(false);
 						gameMode = false;
 						loaderMode = true;
 						break;

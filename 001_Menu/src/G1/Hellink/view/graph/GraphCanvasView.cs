@@ -199,8 +199,8 @@ namespace G1.Hellink.view.graph
             img.type = Image.Type.Sliced;
 
 
-            GameObject node1 = nodes.Find(i => { return i.Id == id1; }).gameObject;
-            GameObject node2 = nodes.Find(i => { return i.Id == id2; }).gameObject;
+            GameObject node1 = nodes.Find(i => { return i.Id == id1; })?.gameObject;
+            GameObject node2 = nodes.Find(i => { return i.Id == id2; })?.gameObject;
             // The error is only logged; execution goes on and fails at the position lookup below.
             if (node1 == null || node2 == null)
             {
