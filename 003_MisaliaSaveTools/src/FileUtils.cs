@@ -159,8 +159,7 @@ namespace Misalia.SaveTools {
         /// Decrypts the byte data to a string from a password if the hash matches.
         /// </summary>
         public static string DecipherString(byte[] data, string password) {
-            string cipheredData = ENCODING.GetString(DecipherData(data, password, out int decryptedByteCount), 0, decryptedByteCount);
-            return cipheredData;
+            return ENCODING.GetString(DecipherData(data, password, out int decryptedByteCount), 0, decryptedByteCount);
         }
 
         /// <summary>
