@@ -86,9 +86,9 @@ namespace Misalia.UIResponsiveKit
             Vector2 rectSize = RectTransform.rect.size;
             // Needs a parent RectTransform. Example: parent 400x200, rect 100x100 gives factors 4
             // and 2; Small scales by 2, Big by 4.
-            Vector2 parentSize = ParentRectTransform.rect.size / rectSize;
+            Vector2 scaleFactors = ParentRectTransform.rect.size / rectSize;
 
-            var axisUsed = scaleMode == ScaleMode.Big ? Mathf.Max(parentSize.x, parentSize.y) : Mathf.Min(parentSize.x, parentSize.y);
+            var axisUsed = scaleMode == ScaleMode.Big ? Mathf.Max(scaleFactors.x, scaleFactors.y) : Mathf.Min(scaleFactors.x, scaleFactors.y);
 
             RectTransform.localScale = Vector3.one * axisUsed;
         }
