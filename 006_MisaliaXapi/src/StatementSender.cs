@@ -170,7 +170,7 @@ namespace Misalia.Xapi
                     // Disables the Expect: 100-continue handshake so the body is sent with the
                     // headers.
                     uwr.useHttpContinue = false;
-                    uwr.SetRequestHeader("X-Experience-API-Version", "1.0.3");
+                    uwr.SetRequestHeader("X-Experience-API-Version", StatementMisaliaConnection.BASE_XAPI_VERSION);
                     uwr.SetRequestHeader("Content-Type", "application/json");
                     // The configured authKey is sent verbatim, so it must already include its
                     // scheme prefix.
