@@ -101,7 +101,7 @@ namespace Menu.model
 			
 			// Id is compared as a number, so a negative id matches nothing and the method returns
 			// null.
-			return config.Chapters.Find(i => (uint)i.Id == id);
+			return config.Chapters.Find(i => i.Id == id);
 		}
 
 		public HellinkChapter GetCurrentChapter()
