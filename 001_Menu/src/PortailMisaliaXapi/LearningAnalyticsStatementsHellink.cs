@@ -51,10 +51,9 @@ namespace PortailMisaliaXapi
             extensionValues.Add((StatementsExtensionIDs.GAME_ID_EXTENSION.uri).ToString(), PortalManager.Instance.GetGameId);
             Activity activity = CreateActivity(activityCategory, extensionValues);
 
-            Dictionary<string, string> extensionValues2 = new Dictionary<string, string>();
-            extensionValues2.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
-            extensionValues2.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
-            Dictionary<string, string> valuesDictionary = extensionValues2;
+            Dictionary<string, string> valuesDictionary = new Dictionary<string, string>();
+            valuesDictionary.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
+            valuesDictionary.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
             // Device model and name are added here only when IsWeakAnonym is true, as in
             // SendEndSession and HellinkStartChapter.
             if (Singleton<StatementMisaliaConnection>.Instance.IsWeakAnonym)
@@ -83,10 +82,9 @@ namespace PortailMisaliaXapi
             Activity activity = CreateActivity(activityCategory, extensionValues);
 
 
-            Dictionary<string, string> extensionValues2 = new Dictionary<string, string>();
-            extensionValues2.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
-            extensionValues2.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
-            Dictionary<string, string> valuesDictionary = extensionValues2;
+            Dictionary<string, string> valuesDictionary = new Dictionary<string, string>();
+            valuesDictionary.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
+            valuesDictionary.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
             // Uses the same condition as SendStartSession, so start and end statements carry the
             // same device fields.
             if (Singleton<StatementMisaliaConnection>.Instance.IsWeakAnonym)
@@ -128,14 +126,13 @@ namespace PortailMisaliaXapi
             extensionValues.Add((StatementsExtensionIDs.CURRENCY_NAME_EXTENSION.uri).ToString(), currencyName);
             // The sign is kept in the text, e.g. -3 is stored as "-3".
             extensionValues.Add((StatementsExtensionIDs.QUANTITY_EXTENSION.uri).ToString(), quantity.ToString());
-            Dictionary<string, string> valuesDictionary = extensionValues;
             // An empty room id is left out rather than sent as an empty value.
             if (!string.IsNullOrEmpty(roomId))
             {
-                valuesDictionary.Add((StatementsExtensionIDs.ROOM_ID_EXTENSION.uri).ToString(), roomId);
+                extensionValues.Add((StatementsExtensionIDs.ROOM_ID_EXTENSION.uri).ToString(), roomId);
             }
 
-            Activity activity = CreateActivity(StatementsActivityIDs.CURRENCY_ACTIVITY, valuesDictionary);
+            Activity activity = CreateActivity(StatementsActivityIDs.CURRENCY_ACTIVITY, extensionValues);
             Context context = CreateContext(null);
 
             return CreateStatement(agent, verb, context, activity);
@@ -247,10 +244,9 @@ namespace PortailMisaliaXapi
             extensionValues.Add((TinCanUnity.StatementsExtensionIDs.NEXT_CHAPTER_NAME_EXTENSION.uri).ToString(), chapter);
             Activity activity = CreateActivity(activityCategory, extensionValues);
 
-            Dictionary<string, string> extensionValues2 = new Dictionary<string, string>();            
-            extensionValues2.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
-            extensionValues2.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
-            Dictionary<string, string> valuesDictionary = extensionValues2;
+            Dictionary<string, string> valuesDictionary = new Dictionary<string, string>();            
+            valuesDictionary.Add((StatementsExtensionIDs.DEVICE_TYPE_EXTENSION.uri).ToString(), SystemInfo.deviceType.ToString());
+            valuesDictionary.Add((StatementsExtensionIDs.OS_EXTENSION.uri).ToString(), SystemInfo.operatingSystem);
             // As in the session builders, device model and name are added only when IsWeakAnonym
             // is true.
             if (Singleton<StatementMisaliaConnection>.Instance.IsWeakAnonym)
