@@ -393,8 +393,8 @@ namespace PortailMisaliaXapi
         static Verb CreateVerb(StatementVerb statementVerb)
         {
             Verb verb = new Verb();
-            // This overload reads .uri from a type not shown; the Hellink overload below reads
-            // .id.
+            // This overload reads .uri of Misalia.Xapi.StatementVerb; the Hellink overload below
+            // reads .id.
             verb.id = statementVerb.uri;
             verb.display = new LanguageMap(statementVerb.display);
             return verb;

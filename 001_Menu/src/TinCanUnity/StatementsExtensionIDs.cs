@@ -65,7 +65,7 @@ namespace TinCanUnity
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/Device-model")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension DEVICE_MODEL_HASHED_EXTENSION = new StatementExtension()
         {
@@ -80,7 +80,7 @@ namespace TinCanUnity
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/device-name")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension DEVICE_NAME_HASHED_EXTENSION = new StatementExtension()
         {
@@ -123,105 +123,105 @@ namespace TinCanUnity
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/room-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension QUESTION_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/question-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension ANSWER_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/answer-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension SUPER_POWER_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/super-power-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension SUPER_POWER_NAME_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/super-power-name")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension TIME_SINCE_START_QUESTION_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/time-since-start-question-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension DURATION_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/duration-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension THEME_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/theme-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension THEME_NAME_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/theme-name")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension GAME_MODE_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/game-mode-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension GAME_MODE_NAME_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/game-mode-name")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension OPPONENT_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/opponent-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension QUANTITY_MONEY_SPEND_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/quantity-money-spend")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension NUMBER_APPARITION_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/number-apparition")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension PLAYLIST_ID_EXTENSION = new StatementExtension()
         {
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/playlist-id")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension PLAYLIST_NAME_EXTENSION = new StatementExtension()
         {
@@ -298,7 +298,7 @@ namespace TinCanUnity
             uri = new System.Uri("http://xapi-studio.example/xapi/extension/next-chapter-name")
         };
         /// <summary>
-        /// Defined here but set by none of the builders shown.
+        /// Defined here but set by none of the builders.
         /// </summary>
         public static StatementExtension CURRENT_WORD_STRING_EXTENSION = new StatementExtension()
         {
