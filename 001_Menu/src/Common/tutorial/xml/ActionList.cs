@@ -46,8 +46,7 @@ namespace Common.tutorial.xml
             // null and the next line throws.
             Debug.Log("Loading Tuto XML : " + xmlName);
             var ta = Resources.Load("XML/" + xmlName, typeof(TextAsset)) as TextAsset;
-            var am = new XmlSerializer(typeof(ActionList)).Deserialize(new StringReader(ta.text)) as ActionList;
-            return am;
+            return new XmlSerializer(typeof(ActionList)).Deserialize(new StringReader(ta.text)) as ActionList;
         }
 
         /// <summary>
