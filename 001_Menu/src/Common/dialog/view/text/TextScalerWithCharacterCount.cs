@@ -42,10 +42,10 @@ namespace Common.dialog.view.text
             // table is always consulted.
             FontSizePerResolutionAndCharacterCount sizePerResolutionAndCharacterCount = sizes[0];
 
-            float screenWidth2 = GetComponentInParent<CanvasScaler>().referenceResolution.x;
+            float referenceWidth = GetComponentInParent<CanvasScaler>().referenceResolution.x;
             for (int i = 0; i < sizes.Count; i++)
             {
-                if (screenWidth2 >= sizes[i].MinResolution && screenWidth2 <= sizes[i].MaxResolution)
+                if (referenceWidth >= sizes[i].MinResolution && referenceWidth <= sizes[i].MaxResolution)
                 {
                     sizePerResolutionAndCharacterCount = sizes[i];
                     break;
