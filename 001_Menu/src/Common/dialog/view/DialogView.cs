@@ -1327,7 +1327,7 @@ namespace Common.dialog.view
 			// right one. Opening one side closes the other.
 			if (CharacterOneName_Text != null && (action.Element == DialogElementEnum.CharacterOne || action.Element == DialogElementEnum.CharacterThree))
             {
-				CharacterOneName_Text.text = currentSequence.GetCharacterId(characterId);
+				CharacterOneName_Text.text = currentSequence.GetCharacterName(characterId);
 				if(!CharacterOneName_isOpen)
                 {
 					CharacterOneName_Panel.GetComponent<Animator>().SetTrigger("Open");
@@ -1342,7 +1342,7 @@ namespace Common.dialog.view
 			}
 			else if(CharacterTwoName_Text != null && (action.Element == DialogElementEnum.CharacterTwo || action.Element == DialogElementEnum.CharacterFour))
             {
-				CharacterTwoName_Text.text = currentSequence.GetCharacterId(characterId);
+				CharacterTwoName_Text.text = currentSequence.GetCharacterName(characterId);
 				if (!CharacterTwoName_isOpen)
 				{
 					CharacterTwoName_Panel.GetComponent<Animator>().SetTrigger("Open");

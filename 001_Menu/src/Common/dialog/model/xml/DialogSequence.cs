@@ -28,7 +28,7 @@ namespace Common.dialog.model.xml
         [XmlIgnore]
         public List<CharacterId> Characters = null;
 
-        public string GetCharacterId(int id)
+        public string GetCharacterName(int id)
         {
             // Without a character list, every name lookup yields an empty string.
             if (Characters == null)
