@@ -113,7 +113,7 @@ namespace Common.dialog.view
 
 		private Dictionary<int, Color> currentCharactersColor = new Dictionary<int, Color>();
 
-		private float _textDisplayDelay = 0.012f;
+		private float _textDisplayDelay = TextDisplaySpeed;
 
 		private Image _highlightPrefab;
 
