@@ -113,7 +113,7 @@ namespace Common.dialog.view
 
 		private Dictionary<int, Color> currentCharactersColor = new Dictionary<int, Color>();
 
-		private float _textDisplayDelay = 0.012f;
+		private float _textDisplayDelay = TextDisplaySpeed;
 
 		private Image _highlightPrefab;
 
@@ -1327,7 +1327,7 @@ namespace Common.dialog.view
 			// right one. Opening one side closes the other.
 			if (CharacterOneName_Text != null && (action.Element == DialogElementEnum.CharacterOne || action.Element == DialogElementEnum.CharacterThree))
             {
-				CharacterOneName_Text.text = currentSequence.GetCharacterId(characterId);
+				CharacterOneName_Text.text = currentSequence.GetCharacterName(characterId);
 				if(!CharacterOneName_isOpen)
                 {
 					CharacterOneName_Panel.GetComponent<Animator>().SetTrigger("Open");
@@ -1342,7 +1342,7 @@ namespace Common.dialog.view
 			}
 			else if(CharacterTwoName_Text != null && (action.Element == DialogElementEnum.CharacterTwo || action.Element == DialogElementEnum.CharacterFour))
             {
-				CharacterTwoName_Text.text = currentSequence.GetCharacterId(characterId);
+				CharacterTwoName_Text.text = currentSequence.GetCharacterName(characterId);
 				if (!CharacterTwoName_isOpen)
 				{
 					CharacterTwoName_Panel.GetComponent<Animator>().SetTrigger("Open");
