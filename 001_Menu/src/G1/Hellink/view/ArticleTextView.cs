@@ -52,7 +52,7 @@ namespace G1.Hellink.view
         [PostConstruct]
         public void Initialize()
         {
-            tmp = GetComponent<TextMeshProUGUI>() as TextMeshProUGUI;
+            tmp = GetComponent<TextMeshProUGUI>();
         }
 
         private void Update()

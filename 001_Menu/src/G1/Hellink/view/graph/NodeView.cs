@@ -76,7 +76,7 @@ namespace G1.Hellink.view.graph
             this.properties.DeserializeTemplate(template);
             this.properties.LabelText.text = this.properties.Label;
             // The smaller axis scale keeps the node round when the canvas is stretched unevenly.
-            float scaleFactor = (float) Math.Min(scale.x, scale.y);
+            float scaleFactor = Math.Min(scale.x, scale.y);
             rtm.localScale = new Vector3(scaleFactor, scaleFactor, 1);
         }
     }
