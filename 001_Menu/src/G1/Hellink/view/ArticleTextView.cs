@@ -115,8 +115,8 @@ namespace G1.Hellink.view
             if (linkIndexUnderMouse > -1)
             {
                 TMP_LinkInfo link = linkInfo[linkIndexUnderMouse];
-                Keyword foundKey2 = FoundKeywords.Find((Keyword key) => key.HasWord(HellinkUtilities.GetLinkText(link)));
-                if (foundKey2 == null && !disabledLinks.Contains(HellinkUtilities.GetLinkText(link)))
+                Keyword hoveredFoundKey = FoundKeywords.Find((Keyword key) => key.HasWord(HellinkUtilities.GetLinkText(link)));
+                if (hoveredFoundKey == null && !disabledLinks.Contains(HellinkUtilities.GetLinkText(link)))
                 {
                     UpdateLinkColor(linkInfo[linkIndexUnderMouse], colors.Hover);
                 }
