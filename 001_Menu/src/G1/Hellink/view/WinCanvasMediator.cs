@@ -52,8 +52,8 @@ namespace G1.Hellink.view
                 view.timeText.text = Mathf.FloorToInt(model.TotalTime / 60f) + "' 0" + Mathf.FloorToInt(model.TotalTime % 60f) + "\"";
             }
             // Total is found plus remaining, so with 7 found and 3 left the label shows 7 / 10.
-            int num = model.KeywordsFound.Count + (int)model.RemainingKeywords;
-            view.articlesText.text = model.KeywordsFound.Count + " / " + num;
+            int totalKeywords = model.KeywordsFound.Count + (int)model.RemainingKeywords;
+            view.articlesText.text = model.KeywordsFound.Count + " / " + totalKeywords;
             view.faultsText.text = model.NbFaults.ToString();
             view.chapterTitle.text = model.ChapterTitle();
             view.chapterNumber.text = "Chapitre " + model.ChapterNumber();
