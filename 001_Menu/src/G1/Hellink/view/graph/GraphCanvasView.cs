@@ -71,10 +71,10 @@ namespace G1.Hellink.view.graph
         private Sprite _redToBlueDouble;
         private Sprite _redToOrangeDouble;
         private Sprite _redToRedDouble;
-        public NodeView GetNode(int binderId)
+        public NodeView GetNode(int nodeId)
         {
             // Returns null when no node has this id.
-            return nodes.Find(i => { return i.Id == binderId; });
+            return nodes.Find(i => { return i.Id == nodeId; });
         }
 
         protected override void Start()
