@@ -3,7 +3,7 @@ using strange.extensions.signal.impl;
 namespace G1.Hellink.signals.mediation
 {
     /// <summary>
-    /// Signal sur l'actualisation des mots-cl√©s qui sont trouv√©s.
+    /// Signal sur l'actualisation des mots-clés qui sont trouvés.
     /// </summary>
     public class UpdateKeywordsFoundSignal : Signal<uint>
     {
