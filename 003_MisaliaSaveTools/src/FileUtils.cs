@@ -82,8 +82,7 @@ namespace Misalia.SaveTools {
         /// </summary>
         private static byte[] CreateKey(string password) {
             Rfc2898DeriveBytes hasher = new Rfc2898DeriveBytes(password, KEY_GENERATOR_SALT, KEY_GENERATOR_ITERATIONS);
-            byte[] key = hasher.GetBytes(32);
-            return key;
+            return hasher.GetBytes(32);
         }
 
         /// <summary>

@@ -35,8 +35,7 @@ namespace Misalia.SaveTools {
         /// </summary>
         public static T ReadSync<T>(string path) where T : class {
             string data = FileUtils.ReadFileToString(path);
-            T save = JsonUtility.FromJson<T>(data);
-            return save;
+            return JsonUtility.FromJson<T>(data);
         }
 
         /// <summary>
@@ -56,8 +55,7 @@ namespace Misalia.SaveTools {
         public static T SecureReadSync<T>(string path, string key) where T : class {
             byte[] cipheredData = FileUtils.ReadFileToBytes(path);
             string json = FileUtils.DecipherString(cipheredData, key);
-            T save = JsonUtility.FromJson<T>(json);
-            return save;
+            return JsonUtility.FromJson<T>(json);
         }
     }
 }
