@@ -22,11 +22,11 @@ namespace G2.Hellink.model
         /// <summary>
         /// Private, and it looks up sub-rules by id; returns null when none matches.
         /// </summary>
-        HellinkSubRule GetRule(uint ruleId)
+        HellinkSubRule GetSubRule(uint subRuleId)
         {
             foreach ( HellinkSubRule subRule in SubRules )
             {
-                if (subRule.Id == ruleId) {
+                if (subRule.Id == subRuleId) {
                     return subRule;
                 }
             }
